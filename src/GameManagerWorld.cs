@@ -131,9 +131,9 @@ public class GameManagerWorld : MonoBehaviour
         completedGolfCounter = 0;
         unlockedSecrets = 0;
         // Adding new save values - start from 0 at first start
-        if (!PlayerPrefs.HasKey("levelValue"))
+        if (!PlayerPrefs.HasKey("levelvalue"))
         {
-            PlayerPrefs.SetInt("levelValue", 0);
+            PlayerPrefs.SetInt("levelvalue", 0);
         }
 
         if (!PlayerPrefs.HasKey("GolfValue"))

@@ -77,13 +77,13 @@ public class GrowTree : MonoBehaviour
             growing = true;
             activated = true;
         }
-        // scaleTimer starts at 0 and only decreases, so the roots unlock in the same step that
-        // growing turns true.
+        // Update sets scaleTimer to 3 when it starts the growth, so the roots unlock once the 3 s
+        // grow is over.
         if(scaleTimer <= scaleTimerValue && growing == true)
         {
             scaleTimer -= Time.deltaTime;
         }
-        if(scaleTimer <= 0 && growing == true && activated3 == false)
+        if(scaleTimer <= 0 && growing == true && activated2 == true && activated3 == false)
         {
             // Roots without a ScaleObject are skipped. The others become scalable and selectable,
             // once.
@@ -104,7 +104,7 @@ public class GrowTree : MonoBehaviour
         // the camera.
         if(growing == true && activated2 == false && root == null)
         {
-            scaleTimerValue = 3;
+            scaleTimer = 3;
             // DOKill stops any running punch-scale so it does not fight the shrink.
             gameObject.transform.DOKill();
             gameObject.transform.DOScale(new Vector3(0.01f, 0.01f, 0.01f), 0.3f);
@@ -126,7 +126,7 @@ public class GrowTree : MonoBehaviour
         // When root is set, roots grow to a fixed 3 instead of size, and pippinSeed is not shown.
         if (growing == true && activated2 == false && root != null && root.GetComponent<ScaleObject>().GetSize() ==0)
         {
-            scaleTimerValue = 3;
+            scaleTimer = 3;
             gameObject.transform.DOKill();
             gameObject.transform.DOScale(new Vector3(0.01f, 0.01f, 0.01f), 0.3f);
             tree.SetActive(true);

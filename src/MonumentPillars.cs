@@ -13,6 +13,7 @@ public class MonumentPillars : MonoBehaviour
     private GameObject completeLights;
     private GameObject completedIcon;
     private AudioSource source;
+    private GameManagerWorld manager;
     [SerializeField]
     private AudioClip clip;
     private bool activated;
@@ -25,6 +26,7 @@ public class MonumentPillars : MonoBehaviour
         // Only the first set flag of pillar1, pillar2, pillar3 picks the icon; with none set,
         // completedIcon stays null.
         source = gameObject.GetComponent<AudioSource>();
+        manager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>();
         if(pillar1)
         {
             completedIcon = GameObject.Find("Pillar1_Icon");
@@ -62,6 +64,7 @@ public class MonumentPillars : MonoBehaviour
             gameObject.GetComponent<ScaleObject>().cantScaleSet();
             gameObject.GetComponent<ScaleObject>().CanNotPickUpSet();
             source.PlayOneShot(clip, 0.7f);
+            CompleteMonument();
             activated = true;
         }
     }
@@ -82,7 +85,28 @@ public class MonumentPillars : MonoBehaviour
             gameObject.GetComponent<ScaleObject>().cantScaleSet();
             gameObject.GetComponent<ScaleObject>().CanNotPickUpSet();
             source.PlayOneShot(clip, 0.7f);
+            CompleteMonument();
             activated = true;
+        }
+    }
+
+    /// <summary>
+    /// Reports the monument this pillar completes to the manager, picked by the same flag as the
+    /// icon.
+    /// </summary>
+    private void CompleteMonument()
+    {
+        if(pillar1)
+        {
+            manager.CompleteMonumentOne();
+        }
+        else if(pillar2)
+        {
+            manager.CompleteMonumentTwo();
+        }
+        else if(pillar3)
+        {
+            manager.CompleteMonumentThree();
         }
     }
 }

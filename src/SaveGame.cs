@@ -430,6 +430,7 @@ public class SaveGame : MonoBehaviour
         manager.ResetComplete();
         manager.AddSecret(3);
         manager.SetSecretLevels(true);
+        manager.SetUnlockedSecrets(1);
 
         if (!manager.GetIsDemoBuild())
         {
