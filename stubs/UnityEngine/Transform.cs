@@ -23,6 +23,8 @@ namespace UnityEngine
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
+            // As in the engine, a transform can't become its own parent or a child of its children.
+            if (newParent != null && newParent.IsChildOf(this)) { return; }
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             if (parentValue != null) { parentValue.children.Remove(this); }
