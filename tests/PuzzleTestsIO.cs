@@ -104,6 +104,7 @@ public class PuzzleTestsIO : GameTest
         Assert.True(dust.isPlaying && up.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(new Vector3(0, -3, 10), up.transform.position);
 
+        RenderSettings.ambientLight = Color.white;
         t.TransitionDown();
         Host.RunFor(0.5f);
         Assert.True(downWorld.activeSelf && !upWorld.activeSelf);
