@@ -465,23 +465,9 @@ public class GameFlowTests : GameTest
         Assert.Equal(4, intro.GetComponent<AudioSource>().played.Count(c => c == intro.clip));
     }
 
-    /// <summary>Sets fields as a scene does: name, value, ...</summary>
-    static T Set<T>(T target, params object[] fields) where T : UnityEngine.Object
-    {
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(target, (string)fields[i], fields[i + 1]); }
-        return target;
-    }
-
     static SaveGame Save() { return GameObject.FindGameObjectWithTag("Canvas").GetComponent<SaveGame>(); }
 
     static SaveGame Menu(bool mainMenu = false) { return Host.Set(Canvas(mainMenu), "clickSound", click); }
-
-    static GameObject Hidden(string name)
-    {
-        GameObject go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
 
     static Button Btn(string name) { return Obj(name, typeof(Button)).GetComponent<Button>(); }
 

@@ -67,25 +67,17 @@ public class HandlingTests : GameTest
     public void J21_DragAndDrop()
     {
         Level();
-        GameObject cam = Obj("Cam", new Vector3(0, 10, 0), typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-        Host.MousePosition = new Vector3(960, 540, 0);
+        MainCamera();
         GameObject ground = Obj("Ground", new Vector3(0, -0.5f, 0), typeof(BoxCollider));
         ground.transform.localScale = new Vector3(20, 1, 20);
         ground.layer = 8;
-        GameObject circle = Obj("Circle", typeof(TargetCirkle));
-        circle.tag = "TargetCirkle";
-        Obj("Rest", new Vector3(5, 0, 5)).tag = "RestPoint";
+        GameObject circle = Circle(new Vector3(5, 0, 5));
         ScaleObject so = Scalable("Box", 1, new Vector3(3, 0.5f, 0)), rock = Scalable("Rock", 1, new Vector3(-3, 0.5f, 0));
         so.hitLayers = 1 << 8;
         rock.SetObjectStatic(true);
-        PickUpObject pick = so.gameObject.AddComponent<PickUpObject>();
-        Host.Set(pick, "size", 2f);
-        Host.Set(pick, "checkSize", 2);
-        Host.Set(pick, "needsRotLock", true);
+        Add<PickUpObject>(so.gameObject, "size", 2f, "checkSize", 2, "needsRotLock", true);
         Rigidbody body = so.GetComponent<Rigidbody>();
-        Drag(so.gameObject, 6);
+        Hold(so, true, 6);
         Assert.Equal(11, so.gameObject.layer);
         Assert.True(body.isKinematic);
         Assert.Equal(new Vector3(0, 2, 0), so.transform.position);
@@ -101,12 +93,12 @@ public class HandlingTests : GameTest
         Assert.Equal(mid, so.transform.localScale.x);
         Assert.Equal(new Vector3(5, 0, 5), circle.transform.position);
         body.constraints = RigidbodyConstraints.None;
-        Drag(so.gameObject, 3);
+        Hold(so, true, 3);
         Assert.Equal(RigidbodyConstraints.None, body.constraints);
         Assert.Equal(mid, so.transform.localScale.x);
         Host.SetMouseButton(0, false);
         Host.Step();
-        Drag(rock.gameObject, 3);
+        Hold(rock, true, 3);
         Assert.Equal(0, rock.gameObject.layer);
         Assert.False(rock.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(new Vector3(-3, 0.5f, 0), rock.transform.position);
@@ -138,11 +130,7 @@ public class HandlingTests : GameTest
     {
         Level();
         WorldControlls world = Obj("World", typeof(WorldControlls), typeof(AudioSource)).GetComponent<WorldControlls>();
-        Host.Set(world, "size", 1);
-        Host.Set(world, "objectSmallSize", 0.5f);
-        Host.Set(world, "objectNormalSize", 1f);
-        Host.Set(world, "growSound", Clip("grow"));
-        Host.Set(world, "shrinkSound", Clip("shrink"));
+        Set(world, "size", 1, "objectSmallSize", 0.5f, "objectNormalSize", 1f, "growSound", Clip("grow"), "shrinkSound", Clip("shrink"));
         Host.Pointer = world.gameObject;
         Host.Step();
         Host.Scroll(-0.1f);
@@ -183,10 +171,7 @@ public class HandlingTests : GameTest
         ScaleObject so = Scalable("Plant", 1);
         ObjectChangeWithSize helper = so.gameObject.AddComponent<ObjectChangeWithSize>();
         GameObject a = Obj("Seed"), b = Obj("Sprout"), c = Obj("Tree");
-        Host.Set(helper, "form1", a);
-        Host.Set(helper, "form2", b);
-        Host.Set(helper, "form3", c);
-        Host.Set(helper, "lockOnBig", true);
+        Set(helper, "form1", a, "form2", b, "form3", c, "lockOnBig", true);
         Host.Step(2);
         Assert.Equal("010", On(a, b, c));
         Resize(so, false);
@@ -207,13 +192,8 @@ public class HandlingTests : GameTest
         GameObject tree = Obj("Tree", new Vector3(5, 0, 0), typeof(ObjectChangeWithSeason));
         GameObject a = Scenes.Child(tree, "Winter"), b = Scenes.Child(tree, "Fall"), c = Scenes.Child(tree, "Summer");
         ObjectChangeWithSeason helper = tree.GetComponent<ObjectChangeWithSeason>();
-        Host.Set(helper, "winterVariant", a);
-        Host.Set(helper, "fallVariant", b);
-        Host.Set(helper, "summerVariant", c);
-        Host.Set(helper, "needsTag", true);
-        Host.Set(helper, "winterName", "Snowy");
-        Host.Set(helper, "fallName", "Autumn");
-        Host.Set(helper, "summerName", "Green");
+        Set(helper, "winterVariant", a, "fallVariant", b, "summerVariant", c, "needsTag", true,
+            "winterName", "Snowy", "fallName", "Autumn", "summerName", "Green");
         Host.Step(2);
         Assert.Equal("010", On(a, b, c));
         Assert.Equal("Autumn", tree.tag);
@@ -275,18 +255,15 @@ public class HandlingTests : GameTest
     public void J24_HoldingItem()
     {
         Level();
-        Obj("Cam", typeof(Camera)).tag = "MainCamera";
+        MainCamera(false);
         ScaleObject nest = Scalable("Nest", 1), egg = Scalable("Egg", 1, new Vector3(5, 0, 0));
-        HoldingItem helper = nest.gameObject.AddComponent<HoldingItem>();
-        Host.Set(helper, "item", egg.gameObject);
-        Host.Set(helper, "size", 1.5f);
-        Host.Set(helper, "spawnSound", Clip("spawn"));
+        Add<HoldingItem>(nest.gameObject, "item", egg.gameObject, "size", 1.5f, "spawnSound", Clip("spawn"));
         Host.RunFor(0.5f);
         Assert.Equal(Vector3.one * 0.1f, egg.transform.localScale);
         Resize(nest, true);
         Assert.Equal(Vector3.one * 1.5f, egg.transform.localScale);
         Assert.Equal("spawn", Sounds(nest));
-        Drag(egg.gameObject, 2);
+        Hold(egg);
         nest.DoScaleSmall();
         Host.RunFor(0.5f);
         Assert.Equal(Vector3.one * 1.5f, egg.transform.localScale);
@@ -302,9 +279,7 @@ public class HandlingTests : GameTest
             GameObject handler = Obj("ScreenHandler", typeof(ScreenshotHandler), typeof(AudioSource)), button = Obj("Trees");
             Host.Set(handler.GetComponent<ScreenshotHandler>(), "screenshotSound", Clip("shutter"));
             MenuSelection tool = Obj("CameraTool", typeof(MenuSelection)).GetComponent<MenuSelection>();
-            Host.Set(tool, "screenshotTool", true);
-            Host.Set(tool, "screenHandler", handler);
-            Host.Set(tool, "otherButtons", new[] { button });
+            Set(tool, "screenshotTool", true, "screenHandler", handler, "otherButtons", new[] { button });
             Host.Step();
             tool.ScreenshotTool();
             Assert.False(button.activeSelf);
@@ -334,21 +309,8 @@ public class HandlingTests : GameTest
         return so;
     }
 
-    /// <summary>Points at the object and holds the left button for the given frames.</summary>
-    private static void Drag(GameObject go, int frames)
-    {
-        Host.Pointer = go;
-        Host.SetMouseButton(0, true);
-        Host.Step(frames);
-    }
-
     private static string Sounds(Component c)
     {
         return string.Join(" ", c.GetComponent<AudioSource>().played.Where(p => p != null).Select(p => p.name));
-    }
-
-    private static string On(params GameObject[] gs)
-    {
-        return string.Concat(gs.Select(g => g.activeSelf ? "1" : "0"));
     }
 }

@@ -7,10 +7,7 @@ public class ProjectClassTests : GameTest
     public void J25_Diorama()
     {
         Manager();
-        GameObject cam = Obj("Cam", new Vector3(0, 10, 0), typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-        Host.MousePosition = new Vector3(960, 540, 0);
+        MainCamera();
         GameObject diorama = Obj("Diorama", typeof(ItemPlacer), typeof(BoxCollider));
         diorama.GetComponent<BoxCollider>().size = new Vector3(20, 1, 20);
         diorama.GetComponent<BoxCollider>().center = new Vector3(0, -0.5f, 0);
@@ -19,20 +16,13 @@ public class ProjectClassTests : GameTest
         Host.Set(holder, "hitLayers", (LayerMask)(1 << 8));
         GameObject item = Host.Prefab(Obj("Tree", typeof(BoxCollider))), preview = Host.Prefab(Obj("TreePreview", typeof(BoxCollider)));
         item.layer = 8;
-        GameObject panel = Obj("TreePanel"), otherPanel = Obj("RockPanel");
-        panel.SetActive(false);
+        GameObject panel = Hidden("TreePanel"), otherPanel = Obj("RockPanel");
         MenuSelection category = Menu("TreeButton", diorama), delete = Menu("DeleteButton", diorama), cameraTool = Menu("CameraTool", diorama);
-        Host.Set(category, "selection", panel);
-        Host.Set(category, "otherSelections", new[] { otherPanel });
-        Host.Set(category, "otherButtons", new[] { delete.gameObject });
+        Set(category, "selection", panel, "otherSelections", new[] { otherPanel }, "otherButtons", new[] { delete.gameObject });
         Host.Set(delete, "deleteTool", true);
-        Host.Set(diorama.GetComponent<ItemPlacer>(), "deleteTool", delete.gameObject);
-        Host.Set(diorama.GetComponent<ItemPlacer>(), "hitLayers", (LayerMask)(1 << 8));
+        Set(diorama.GetComponent<ItemPlacer>(), "deleteTool", delete.gameObject, "hitLayers", (LayerMask)(1 << 8));
         ItemSelector selector = Obj("TreeSelector", typeof(ItemSelector)).GetComponent<ItemSelector>();
-        Host.Set(selector, "categoryButton", category.gameObject);
-        Host.Set(selector, "itemPlaceObject", diorama);
-        Host.Set(selector, "item", item);
-        Host.Set(selector, "fakeItem", preview);
+        Set(selector, "categoryButton", category.gameObject, "itemPlaceObject", diorama, "item", item, "fakeItem", preview);
         Host.Step();
         category.Select();
         Assert.True(panel.activeSelf && !otherPanel.activeSelf);
@@ -68,21 +58,16 @@ public class ProjectClassTests : GameTest
         GameObject spawner = Obj("SpawnLocation", typeof(BallSpawner));
         Host.Set(spawner.GetComponent<BallSpawner>(), "golfBall", prefab);
         GameObject layer = Trigger("Layer1", Vector3.zero, typeof(StayOnLayer));
-        Host.Set(layer.GetComponent<StayOnLayer>(), "golfball", sceneBall);
-        Host.Set(layer.GetComponent<StayOnLayer>(), "parentObj", island);
+        Set(layer.GetComponent<StayOnLayer>(), "golfball", sceneBall, "parentObj", island);
         Obj("BottomLayer", new Vector3(0, -10, 0), typeof(BoxCollider));
         Host.Set(Trigger("Edge", new Vector3(10, 0, 0), typeof(LockBall)).GetComponent<LockBall>(), "respawn", true);
         GameObject pillar = Obj("Pillar", typeof(Rigidbody)), hole = Trigger("Hole", new Vector3(0, 0, 20), typeof(GolfHole), typeof(AudioSource));
         pillar.SetActive(false);
         GolfHole golfHole = hole.GetComponent<GolfHole>();
-        Host.Set(golfHole, "pillar", pillar);
-        Host.Set(golfHole, "flag", Obj("Flag"));
-        Host.Set(golfHole, "flagPole", Obj("Pole"));
-        Host.Set(golfHole, "spawner", spawner);
-        ParticleSystem confetti = Obj("Confetti", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+        Set(golfHole, "pillar", pillar, "flag", Obj("Flag"), "flagPole", Obj("Pole"), "spawner", spawner);
+        ParticleSystem confetti = Particles("Confetti");
         AudioClip complete = Clip("complete");
-        Host.Set(golfHole, "confetti", confetti);
-        Host.Set(golfHole, "completeSound", complete);
+        Set(golfHole, "confetti", confetti, "completeSound", complete);
         Host.Step(3);
         Assert.Same(sceneBall, GameObject.Find("GolfBall"));
         Assert.Same(island.transform, sceneBall.transform.parent);
@@ -110,10 +95,7 @@ public class ProjectClassTests : GameTest
         WindmillBlades blades = Windmill(out clouds);
         CityPower city = Obj("City", typeof(CityPower)).GetComponent<CityPower>();
         GameObject a = Obj("Charge1"), b = Obj("Charge2"), c = Obj("Charge3");
-        Host.Set(city, "windMill", blades.gameObject);
-        Host.Set(city, "charge1", a);
-        Host.Set(city, "charge2", b);
-        Host.Set(city, "charge3", c);
+        Set(city, "windMill", blades.gameObject, "charge1", a, "charge2", b, "charge3", c);
         Host.RunFor(2f);
         Assert.Equal("000", On(a, b, c));
         Resize(clouds, true);
@@ -136,10 +118,7 @@ public class ProjectClassTests : GameTest
         WindmillBlades blades = Windmill(out clouds);
         LightPower light = Obj("Lamp", typeof(LightPower)).GetComponent<LightPower>();
         GameObject a = Obj("Off"), b = Obj("Flickering"), c = Obj("On");
-        Host.Set(light, "windmill", blades.gameObject);
-        Host.Set(light, "off", a);
-        Host.Set(light, "flickering", b);
-        Host.Set(light, "on", c);
+        Set(light, "windmill", blades.gameObject, "off", a, "flickering", b, "on", c);
         Resize(clouds, true);
         Host.RunFor(0.6f);
         Assert.Equal(1, blades.GetPowerLvl());
@@ -158,11 +137,7 @@ public class ProjectClassTests : GameTest
         secret.transform.localScale = Vector3.one * 2;
         Host.Set(block.GetComponent<SecretActivate>(), "startRevealed", true);
         ActivateOtherObject counter = Obj("Counter", typeof(ActivateOtherObject), typeof(AudioSource)).GetComponent<ActivateOtherObject>();
-        Host.Set(counter, "neededToActivate", 2);
-        Host.Set(counter, "gObject", secret);
-        Host.Set(counter, "unblockObject", block);
-        Host.Set(counter, "plusClip", Clip("plus"));
-        Host.Set(counter, "completeClip", Clip("complete"));
+        Set(counter, "neededToActivate", 2, "gObject", secret, "unblockObject", block, "plusClip", Clip("plus"), "completeClip", Clip("complete"));
         Host.Step();
         Assert.Equal(Vector3.zero, secret.transform.localScale);
         counter.CounterPlus();
@@ -182,19 +157,14 @@ public class ProjectClassTests : GameTest
     public void Puzzle_NotBlockPoint()
     {
         Level();
-        GameObject temple = Obj("Temple", typeof(SmallMusicTemple), typeof(AudioSource)), pillar = Obj("Pillar");
-        pillar.SetActive(false);
-        Host.Set(temple.GetComponent<SmallMusicTemple>(), "pillar", pillar);
-        Host.Set(temple.GetComponent<SmallMusicTemple>(), "neededCounter", 2);
-        Host.Set(temple.GetComponent<SmallMusicTemple>(), "templeTune", Clip("tune"));
+        GameObject temple = Obj("Temple", typeof(SmallMusicTemple), typeof(AudioSource)), pillar = Hidden("Pillar");
+        Set(temple.GetComponent<SmallMusicTemple>(), "pillar", pillar, "neededCounter", 2, "templeTune", Clip("tune"));
         for (int i = 0; i < 2; i++)
         {
             ScaleObject block = Scalable("Note" + i, 1, new Vector3(i * 5, 0, 0));
             Host.Set(block.gameObject.AddComponent<Noteblock>(), "note", Clip("note" + i));
             NotBlockPoint point = Trigger("Point" + i, new Vector3(i * 5 + 2, 0, 0), typeof(NotBlockPoint), typeof(AudioSource)).GetComponent<NotBlockPoint>();
-            Host.Set(point, "noteblock", block.gameObject);
-            Host.Set(point, "noteBlockScript", block.gameObject);
-            Host.Set(point, "temple", temple);
+            Set(point, "noteblock", block.gameObject, "noteBlockScript", block.gameObject, "temple", temple);
         }
         Host.Step();
         GameObject note0 = GameObject.Find("Note0");
@@ -214,13 +184,10 @@ public class ProjectClassTests : GameTest
     [Fact]
     public void Puzzle_TransformOtherCube()
     {
-        GameObject player = Obj("Hero", typeof(Player), typeof(Rigidbody), typeof(BoxCollider)), on = Obj("CaveCam"), off = Obj("WorldCam");
+        GameObject player = Obj("Hero", typeof(Player), typeof(Rigidbody), typeof(BoxCollider)), on = Hidden("CaveCam"), off = Obj("WorldCam");
         player.tag = "Player";
-        on.SetActive(false);
         TransformOtherCube cube = Trigger("Cube", new Vector3(5, 0, 0), typeof(TransformOtherCube)).GetComponent<TransformOtherCube>();
-        Host.Set(cube, "destination", Obj("Exit", new Vector3(0, 0, 50)));
-        Host.Set(cube, "activateCamera", on);
-        Host.Set(cube, "disableCamera", off);
+        Set(cube, "destination", Obj("Exit", new Vector3(0, 0, 50)), "activateCamera", on, "disableCamera", off);
         Host.Step();
         player.transform.position = new Vector3(5, 0, 0);
         Host.Step();
@@ -240,8 +207,7 @@ public class ProjectClassTests : GameTest
     {
         GameObject ball = Obj("Ball", typeof(GolfBall), typeof(AudioSource), typeof(Rigidbody), typeof(SphereCollider));
         ball.layer = 20;
-        Host.Set(ball.GetComponent<GolfBall>(), "objectName", "GolfBall");
-        Host.Set(ball.GetComponent<GolfBall>(), "normalSize", 0.5f);
+        Set(ball.GetComponent<GolfBall>(), "objectName", "GolfBall", "normalSize", 0.5f);
         return ball;
     }
 
@@ -251,13 +217,7 @@ public class ProjectClassTests : GameTest
         Level();
         clouds = Scalable("Clouds", 1);
         WindmillBlades blades = Obj("Blades", new Vector3(5, 0, 0), typeof(WindmillBlades)).GetComponent<WindmillBlades>();
-        Host.Set(blades, "clouds", clouds.gameObject);
-        Host.Set(blades, "chargeTime", 1f);
+        Set(blades, "clouds", clouds.gameObject, "chargeTime", 1f);
         return blades;
-    }
-
-    private static string On(GameObject a, GameObject b, GameObject c)
-    {
-        return (a.activeSelf ? "1" : "0") + (b.activeSelf ? "1" : "0") + (c.activeSelf ? "1" : "0");
     }
 }

@@ -5,30 +5,6 @@ using Xunit;
 /// <summary>Level puzzles ActivateBirdnest .. Crocodile, each from its own start to its result.</summary>
 public class PuzzleTestsAC : GameTest
 {
-    /// <summary>Adds a component and sets its serialized fields (name, value pairs), as the scene does.</summary>
-    static T Add<T>(GameObject go, params object[] fields) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(c, (string)fields[i], fields[i + 1]); }
-        return c;
-    }
-
-    static GameObject Off(string name)
-    {
-        GameObject go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    /// <summary>Presses the mouse on the object and keeps it held: the player picks it up.</summary>
-    static void Hold(ScaleObject so)
-    {
-        Obj("Camera", typeof(Camera)).tag = "MainCamera";
-        Host.Pointer = so.gameObject;
-        Host.SetMouseButton(0, true);
-        Host.Step(2);
-    }
-
     static readonly Vector3 Away = new Vector3(5, 0, 0);
 
     [Fact]
@@ -47,7 +23,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject tent = Scalable("Tent");
-        GameObject fire = Off("Fire");
+        GameObject fire = Hidden("Fire");
         AudioClip spawn = Clip("spawn");
         Add<ActivateCampfire>(tent.gameObject, "fire", fire, "spawnSound", spawn);
         Host.Step();
@@ -62,8 +38,9 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject box = Scalable("Box");
-        GameObject key = Off("Key");
+        GameObject key = Hidden("Key");
         Add<ActivateOnPickup>(box.gameObject, "activateObject", key, "size", 0.5f);
+        MainCamera(false);
         Hold(box);
         Host.RunFor(0.4f);
         Assert.True(box.isPickedUp() && key.activeSelf);
@@ -74,7 +51,7 @@ public class PuzzleTestsAC : GameTest
     public void Puzzle_ActivateOtherObjectOnCollision()
     {
         Level();
-        GameObject door = Off("Door"), lockObj = Trigger("Lock", Vector3.zero, typeof(AudioSource));
+        GameObject door = Hidden("Door"), lockObj = Trigger("Lock", Vector3.zero, typeof(AudioSource));
         AudioClip open = Clip("open");
         Add<ActivateOtherObjectOnCollision>(lockObj, "objectName", "Key", "requiredSize", 2, "activateObject", door, "triggerClip", open);
         ScaleObject key = Scalable("Key", 1, Away);
@@ -114,7 +91,7 @@ public class PuzzleTestsAC : GameTest
         Level();
         ScaleObject fire = Scalable("Campfire", 1, Away);
         GameObject snow = Trigger("Snow", Vector3.zero);
-        ParticleSystem melt = Obj("Melt").AddComponent<ParticleSystem>();
+        ParticleSystem melt = Particles("Melt");
         Add<Avalanche>(snow, "campfire", fire.gameObject, "otherObj", fire.gameObject, "meltingSnow", melt);
         Host.Step(2);
         fire.transform.position = Vector3.zero;
@@ -142,7 +119,7 @@ public class PuzzleTestsAC : GameTest
     [Fact]
     public void Puzzle_Batcatcher()
     {
-        GameObject bat = Off("CaughtBat"), pillar = Host.Prefab(Obj("Pillar")), spawn = Obj("Spawn", new Vector3(0, 3, 0));
+        GameObject bat = Hidden("CaughtBat"), pillar = Host.Prefab(Obj("Pillar")), spawn = Obj("Spawn", new Vector3(0, 3, 0));
         GameObject catcher = Trigger("Catcher", Vector3.zero);
         Add<Batcatcher>(catcher, "bat", bat, "pillar", pillar, "pillarSpawnLocation", spawn, "thorns", Obj("Thorns"));
         GameObject flying = Obj("Bat", Away, typeof(Rigidbody), typeof(BoxCollider));
@@ -177,7 +154,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject hole = Scalable("BlackHole", 0);
-        GameObject particles = Obj("Particles"), planet = Obj("Planet"), moon = Off("Moon"), star = Off("Star");
+        GameObject particles = Obj("Particles"), planet = Obj("Planet"), moon = Hidden("Moon"), star = Hidden("Star");
         AudioClip expand = Clip("expand");
         BlackHole bh = Add<BlackHole>(hole.gameObject, "list0", new[] { planet }, "list1", new[] { moon }, "list2", new[] { star },
             "particles", particles, "expandSound", expand);
@@ -198,7 +175,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject battery = Scalable("Battery", 1, Away);
-        GameObject door = Obj("Door"), room = Off("Room"), other = Obj("OtherRoom"), lift = Off("LiftSound");
+        GameObject door = Obj("Door"), room = Hidden("Room"), other = Obj("OtherRoom"), lift = Hidden("LiftSound");
         Renderer lamp = Obj("Light").AddComponent<Renderer>();
         Material lit = new Material(), unlit = new Material();
         Add<BlockDoor>(Trigger("Slot", Vector3.zero), "door", door, "battery", battery.gameObject, "room", room, "otherRooms", new[] { other },
@@ -220,7 +197,7 @@ public class PuzzleTestsAC : GameTest
     public void Puzzle_BreakCup()
     {
         GameObject cup = Obj("Cup", typeof(AudioSource), typeof(Rigidbody), typeof(BoxCollider));
-        GameObject whole = Obj("Whole"), broken = Off("Broken"), coin = Off("Coin");
+        GameObject whole = Obj("Whole"), broken = Hidden("Broken"), coin = Hidden("Coin");
         AudioClip crack = Clip("break");
         Add<BreakCup>(cup, "wholeCup", whole, "brokenCup", broken, "insideObject", coin, "breakSound", crack, "hasObject", true);
         GameObject rock = Obj("Rock", Away, typeof(BoxCollider));
@@ -236,7 +213,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject axe = Scalable("Axe");
-        GameObject normal = Obj("Door"), broken = Off("BrokenDoor"), padlock = Obj("Padlock", typeof(Rigidbody));
+        GameObject normal = Obj("Door"), broken = Hidden("BrokenDoor"), padlock = Obj("Padlock", typeof(Rigidbody));
         padlock.GetComponent<Rigidbody>().isKinematic = true;
         Add<BreakDoor>(Obj("BreakDoor"), "brokenDoor", broken, "normalDoor", normal, "padlock", padlock, "axe", axe.gameObject);
         Resize(axe, true);
@@ -267,7 +244,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject house = Scalable("Building", 1, Away);
-        GameObject rover = Obj("Rover"), point = Obj("RoverPoint", new Vector3(0, 0, 10)), particles = Off("Particles");
+        GameObject rover = Obj("Rover"), point = Obj("RoverPoint", new Vector3(0, 0, 10)), particles = Hidden("Particles");
         AudioClip ok = Clip("correct");
         Add<Building>(house.gameObject, "rover", rover, "roverPoint", point, "particles", particles, "correctSound", ok, "sender", true);
         GameObject target = Trigger("BuildingTarget", Vector3.zero);
@@ -291,7 +268,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject tv = Scalable("TV"), couch = Scalable("Couch", 1, Away);
-        GameObject pillar = Off("Pillar"), noise = Off("Static");
+        GameObject pillar = Hidden("Pillar"), noise = Hidden("Static");
         pillar.AddComponent<PickUpObject>();
         Renderer screen = Obj("Screen").AddComponent<Renderer>();
         Material on = new Material(), off = new Material();
@@ -327,7 +304,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject fire = Scalable("Campfire");
-        GameObject day = Obj("Day"), dusk = Off("Dusk"), night = Off("Night"), pumpkin = Obj("Pumpkin"), cart = Off("Cart");
+        GameObject day = Obj("Day"), dusk = Hidden("Dusk"), night = Hidden("Night"), pumpkin = Obj("Pumpkin"), cart = Hidden("Cart");
         Add<CampfireCinderella>(fire.gameObject, "lightDay", day, "lightDusk", dusk, "lightNight", night, "pumpkin", pumpkin, "cart", cart);
         Host.Step();
         Assert.True(dusk.activeSelf && !day.activeSelf);
@@ -352,7 +329,7 @@ public class PuzzleTestsAC : GameTest
     {
         GameObject rot = Obj("CatapultRot", typeof(Animator), typeof(AudioSource));
         Add<Catapult>(rot, "catapult", rot);
-        GameObject castle = Obj("Castle", typeof(BoxCollider)), fractured = Off("Fractured");
+        GameObject castle = Obj("Castle", typeof(BoxCollider)), fractured = Hidden("Fractured");
         Add<Castle>(castle, "fracturedObject", fractured, "catapultRot", rot);
         GameObject ammo = Obj("CatapultAmmo", Away, typeof(Rigidbody), typeof(BoxCollider));
         Host.Step();
@@ -366,7 +343,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         GameObject cat = Obj("Cat", typeof(AudioSource));
-        ParticleSystem smoke = Obj("Smoke").AddComponent<ParticleSystem>();
+        ParticleSystem smoke = Particles("Smoke");
         AudioClip laugh = Clip("laugh"), poof = Clip("smoke");
         Add<Cat>(cat, "laughSound", laugh, "smokeSound", poof, "smoke", smoke);
         Host.Click(cat);
@@ -420,8 +397,8 @@ public class PuzzleTestsAC : GameTest
         Level();
         ScaleObject cork = Scalable("Cork", 2, Away);
         Obj("Plug", typeof(BoxCollider)).transform.SetParent(cork.transform, false);
-        GameObject point = Obj("CorkPoint", new Vector3(0, 1, 0)), door = Obj("Door"), smoke1 = Obj("Smoke"), pillar = Off("Pillar");
-        ParticleSystem smoke2 = Obj("Smoke2").AddComponent<ParticleSystem>();
+        GameObject point = Obj("CorkPoint", new Vector3(0, 1, 0)), door = Obj("Door"), smoke1 = Obj("Smoke"), pillar = Hidden("Pillar");
+        ParticleSystem smoke2 = Particles("Smoke2");
         AudioClip creak = Clip("creak"), pop = Clip("cork");
         Add<Chimney>(Trigger("Chimney", Vector3.zero), "cork", cork.gameObject, "corkPoint", point, "door", door, "smoke1", smoke1,
             "smoke2", smoke2, "pillar", pillar, "doorCreak", creak, "corkSound", pop);
@@ -442,7 +419,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject wind = Scalable("Wind");
-        GameObject cloud = Obj("Cloud", typeof(AudioSource)), low = Obj("Low"), med = Off("Medium"), strong = Obj("Strong");
+        GameObject cloud = Obj("Cloud", typeof(AudioSource)), low = Obj("Low"), med = Hidden("Medium"), strong = Obj("Strong");
         Add<CityClouds>(wind.gameObject, "lowWind", low, "mediumWind", med, "strongWind", strong, "cloud", cloud);
         Host.Step();
         Assert.True(cloud.GetComponent<AudioSource>().volume == 0.5f && med.activeSelf && !low.activeSelf && !strong.activeSelf);
@@ -455,7 +432,7 @@ public class PuzzleTestsAC : GameTest
     {
         Level();
         ScaleObject wind = Scalable("Wind");
-        GameObject clouds = Obj("Clouds", typeof(AudioSource)), low = Off("Low"), med = Obj("Medium"), strong = Obj("Strong");
+        GameObject clouds = Obj("Clouds", typeof(AudioSource)), low = Hidden("Low"), med = Obj("Medium"), strong = Obj("Strong");
         Add<Clouds>(wind.gameObject, "lowWind", low, "mediumWind", med, "strongWind", strong, "clouds", clouds);
         Resize(wind, false);
         Assert.True(clouds.GetComponent<AudioSource>().volume == 0.2f && low.activeSelf && !med.activeSelf && !strong.activeSelf);
@@ -467,7 +444,7 @@ public class PuzzleTestsAC : GameTest
         Level();
         ScaleObject fire = Scalable("Fire", 1, new Vector3(0, 0, 10)), pot = Scalable("Pot", 2, Away);
         GameObject point = Trigger("FirePoint", Vector3.zero), water = Obj("Water"), pillar = Obj("Pillar"), open = Obj("OpenPot", typeof(AudioSource));
-        ParticleSystem steam = Obj("Steam").AddComponent<ParticleSystem>();
+        ParticleSystem steam = Particles("Steam");
         AudioClip ok = Clip("correct"), boil = Clip("boil");
         Add<CookingPot>(pot.gameObject, "water", water, "openPot", open, "pillar", pillar, "firePoint", point, "fire", fire.gameObject,
             "correctSound", ok, "waterBoiling", boil, "boilingSmoke", steam);
@@ -492,6 +469,7 @@ public class PuzzleTestsAC : GameTest
         AudioClip moo = Clip("moo");
         Add<Cow>(cow, "beam", beam, "ufo", ufo.gameObject, "transformPoint", top, "pillar", Host.Prefab(Obj("Pillar")),
             "groundPoint", Obj("GroundPoint"), "cowSound", moo);
+        MainCamera(false);
         Hold(ufo);
         Host.RunFor(1);
         Assert.True(Played(cow, moo) && cow.transform.position.y > 1 && cow.transform.localScale.x < 1);

@@ -4,18 +4,6 @@ using Xunit;
 
 public class PuzzleTestsDH : GameTest
 {
-    /// <summary>Adds the script to the object and sets its serialized fields (name, value, ...).</summary>
-    static T Add<T>(GameObject go, params object[] fields) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(c, (string)fields[i], fields[i + 1]); }
-        return c;
-    }
-
-    static GameObject Hidden(string name) { GameObject go = Obj(name); go.SetActive(false); return go; }
-
-    static void Near(float expected, float actual) { Assert.InRange(actual, expected - 0.01f, expected + 0.01f); }
-
     [Fact]
     public void Puzzle_Dominoes()
     {

@@ -6,30 +6,10 @@ public class PuzzleTestsIO : GameTest
     /// <summary>A level with what carrying needs: the main camera, the target circle and its rest point.</summary>
     static void CarryLevel()
     {
-        Obj("Camera", typeof(Camera)).tag = "MainCamera";
-        Obj("TargetCircle", typeof(TargetCirkle)).tag = "TargetCirkle";
-        Obj("RestPoint").tag = "RestPoint";
+        MainCamera(false);
+        Circle(Vector3.zero);
         Level();
     }
-
-    /// <summary>Points at the object and presses (or releases) the left button for two frames: down, then drag.</summary>
-    static void Hold(ScaleObject so, bool down)
-    {
-        Host.Pointer = so.gameObject;
-        Host.SetMouseButton(0, down);
-        Host.Step(2);
-    }
-
-    static T Add<T>(GameObject go, params object[] fields) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(c, (string)fields[i], fields[i + 1]); }
-        return c;
-    }
-
-    static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
-
-    static GameObject Hidden(string name) { GameObject go = Obj(name); go.SetActive(false); return go; }
 
     [Fact]
     public void Puzzle_InstantiateObject()
@@ -73,7 +53,7 @@ public class PuzzleTestsIO : GameTest
         Add<KeepObjectInside>(holder, "parentPosition", Obj("Inside", new Vector3(0, 3, 0)).transform, "objectInside", item.gameObject);
         Host.Step(2);
         Assert.Equal(new Vector3(0, 3, 0), item.transform.position);
-        Hold(item, true);
+        Hold(item);
         Host.Step();
         item.transform.position = new Vector3(6, 0, 0);
         Hold(item, false);
@@ -89,7 +69,7 @@ public class PuzzleTestsIO : GameTest
         ScaleObject up = Scalable("UpLadder", 0, new Vector3(-5, 0, 0)), down = Scalable("DownLadder", 1, new Vector3(5, 0, 0));
         GameObject hole = Trigger("Hole", new Vector3(0, 0, 10)), upWorld = Obj("UpWorld"), downWorld = Hidden("DownWorld");
         GameObject ground = Obj("Ground", typeof(MeshRenderer));
-        ParticleSystem dust = Obj("Dust").AddComponent<ParticleSystem>();
+        ParticleSystem dust = Particles("Dust");
         Material surface = new Material(), underground = new Material();
         AudioClip surfaceSound = Clip("surface"), undergroundSound = Clip("underground");
         Add<Ladder>(up.gameObject, "transitionObject", transition, "rabbitHole", hole, "ladderPoint", Obj("LadderPoint", new Vector3(0, -3, 10)), "dust", dust);
@@ -159,7 +139,7 @@ public class PuzzleTestsIO : GameTest
         Add<Laser>(Obj("Laser"), "ufo", ufo.gameObject, "laserBeam", beam, "cowPoint", cowPoint);
         Host.Step(2);
         Assert.False(beam.activeSelf);
-        Hold(ufo, true);
+        Hold(ufo);
         Host.RunFor(1f);
         Assert.True(beam.activeSelf);
         Near(new Vector3(1, 1, 0.8f), beam.transform.localScale);
@@ -174,7 +154,7 @@ public class PuzzleTestsIO : GameTest
         Level();
         ScaleObject sun = Scalable("Sun");
         GameObject floor = Obj("Floor"), target1 = Hidden("Target1"), target2 = Hidden("Target2"), lights = Hidden("Lights");
-        ParticleSystem dust = Obj("Dust").AddComponent<ParticleSystem>();
+        ParticleSystem dust = Particles("Dust");
         Add<LowerSecondLevel>(floor, "sun", sun.gameObject, "target1", target1, "target2", target2, "lights", lights, "dust", dust);
         Resize(sun, false);
         Assert.True(target1.activeSelf && target2.activeSelf);
@@ -243,7 +223,7 @@ public class PuzzleTestsIO : GameTest
         Add<MeteorUFO>(meteor, "ufoPoint", ufoPoint, "UFO", ufo.gameObject, "floatPoint", Obj("FloatPoint", new Vector3(0, 4, 0)));
         Host.Step(3);
         Assert.Equal(Vector3.zero, meteor.transform.position);
-        Hold(ufo, true);
+        Hold(ufo);
         Host.RunFor(2f);
         Near(new Vector3(0, 4, 0), meteor.transform.position);
         Assert.True(body.isKinematic);
@@ -258,7 +238,7 @@ public class PuzzleTestsIO : GameTest
         Level();
         AudioClip correct = Clip("correct"), radarSound = Clip("radar");
         GameObject mothership = Hidden("Mothership"), sattelite = Obj("Sattelite", typeof(AudioSource));
-        ParticleSystem waves = Obj("Waves").AddComponent<ParticleSystem>();
+        ParticleSystem waves = Particles("Waves");
         Add<Radar>(sattelite, "motherShip", mothership, "radar", waves, "radarSound", radarSound);
         ScaleObject[] modules = new ScaleObject[2];
         GameObject[] sockets = new GameObject[2];
@@ -302,7 +282,7 @@ public class PuzzleTestsIO : GameTest
         point.transform.position = new Vector3(3, 1, 0);
         Host.Step();
         Assert.Equal(new Vector3(3, 1, 0), statue.transform.position);
-        Hold(statue, true);
+        Hold(statue);
         Hold(statue, false);
         Assert.True(col.activeSelf);
         point.transform.position = new Vector3(-3, 1, 0);
@@ -334,7 +314,7 @@ public class PuzzleTestsIO : GameTest
         ScaleObject tree = Scalable("Tree");
         GameObject water = Obj("Water", new Vector3(5, 0, 0), typeof(AudioSource)), clouds = Hidden("Clouds");
         water.transform.localScale = new Vector3(2, 2, 4);
-        ParticleSystem steam = Obj("Steam").AddComponent<ParticleSystem>();
+        ParticleSystem steam = Particles("Steam");
         AudioClip sizzle = Clip("sizzle");
         Add<Oasis>(water, "tree", tree.gameObject, "clouds", clouds, "evaporationHigh", steam, "sizzlingWater", sizzle);
         Resize(tree, false);

@@ -6,16 +6,6 @@ public class PuzzleTestsPS : GameTest
 {
     static Vector3 X(float x) { return new Vector3(x, 0, 0); }
 
-    static T Set<T>(T c, params object[] fields) where T : Object
-    {
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(c, (string)fields[i], fields[i + 1] is ScaleObject so ? so.gameObject : fields[i + 1]); }
-        return c;
-    }
-
-    static ParticleSystem Particles(string name) { return Obj(name, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }
-
-    static GameObject Hidden(string name) { GameObject go = Obj(name); go.SetActive(false); return go; }
-
     [Fact]
     public void Puzzle_ParentFix()
     {
@@ -34,9 +24,9 @@ public class PuzzleTestsPS : GameTest
         GameManagerWorld manager = Level();
         ScaleObject fire = Scalable("Campfire", 0), sun = Scalable("Sun", 1, new Vector3(0, 12, 0)), moon = Scalable("Moon", 1, new Vector3(5, 12, 0)), pillar = Scalable("Pillar", 1, X(-5));
         pillar.gameObject.AddComponent<PickUpObject>();
-        Set(moon.gameObject.AddComponent<TwoObjectInteraction>(), "otherObject", Obj("MoonGlow"), "scaleNonScaleObj", true);
+        Add<TwoObjectInteraction>(moon.gameObject, "otherObject", Obj("MoonGlow"), "scaleNonScaleObj", true);
         AudioClip normal = Clip("normal"), winter = Clip("winter");
-        PharosCampfire p = Set(fire.gameObject.AddComponent<PharosCampfire>(), "sun", sun, "moon", moon, "pillar", pillar, "normal", normal, "winter", winter);
+        PharosCampfire p = Add<PharosCampfire>(fire.gameObject, "sun", sun, "moon", moon, "pillar", pillar, "normal", normal, "winter", winter);
         foreach (string f in new[] { "dayLight", "nightLight", "duskLight", "winterParticles", "fallParticles", "summerParticles" }) { Host.Set(p, f, Obj(f)); }
         AudioSource music = manager.GetComponent<AudioSource>();
         Host.Step(2);
@@ -65,7 +55,7 @@ public class PuzzleTestsPS : GameTest
         meteor.transform.SetParent(GameObject.Find("Objects").transform);
         meteor.GetComponent<Rigidbody>().isKinematic = true;
         AudioClip swoosh = Clip("swoosh");
-        Set(meteor.AddComponent<Pillar>(), "point", impact, "crater", crater, "meteorSwoosh", swoosh);
+        Add<Pillar>(meteor, "point", impact, "crater", crater, "meteorSwoosh", swoosh);
         Host.Step();
         Assert.Null(meteor.transform.parent);
         Assert.False(meteor.GetComponent<Rigidbody>().isKinematic);
@@ -82,7 +72,7 @@ public class PuzzleTestsPS : GameTest
         Level();
         ScaleObject t1 = Scalable("Totem1", 1, X(-3)), t2 = Scalable("Totem2", 2), t3 = Scalable("Totem3", 1, X(3));
         GameObject lights = Obj("Lights"), pyramid = Obj("Piramide", new Vector3(0, 5, 0));
-        Set(pyramid.AddComponent<Piramide>(), "totem1", t1, "totem2", t2, "totem3", t3, "completeLights", lights);
+        Add<Piramide>(pyramid, "totem1", t1, "totem2", t2, "totem3", t3, "completeLights", lights);
         Host.Step(2);
         Assert.False(lights.activeSelf);
         Resize(t1, false);
@@ -103,7 +93,7 @@ public class PuzzleTestsPS : GameTest
         Trigger("Core", Vector3.zero).transform.SetParent(hole.transform);
         ScaleObject crow = Scalable("Crow", 1, X(8));
         AudioClip sucked = Clip("sucked");
-        Set(crow.gameObject.AddComponent<PullObject>(), "normalPoint", Obj("NormalPoint", X(8)), "firstPoint", first, "blackHole", hole, "suckedInSound", sucked);
+        Add<PullObject>(crow.gameObject, "normalPoint", Obj("NormalPoint", X(8)), "firstPoint", first, "blackHole", hole, "suckedInSound", sucked);
         Host.RunFor(1.2f);
         Assert.Equal(4f, crow.transform.position.x, 2);
         Resize(crow, false);
@@ -121,7 +111,7 @@ public class PuzzleTestsPS : GameTest
         Level();
         ScaleObject rock = Scalable("Rock", 1);
         Animator canoe = Obj("Canoe", X(5), typeof(Animator)).GetComponent<Animator>();
-        Set(rock.gameObject.AddComponent<PushCanoe>(), "canoe", canoe.gameObject);
+        Add<PushCanoe>(rock.gameObject, "canoe", canoe.gameObject);
         Host.Step(2);
         Assert.False(canoe.GetBool("Flip"));
         Resize(rock, true);
@@ -133,7 +123,7 @@ public class PuzzleTestsPS : GameTest
     {
         GameObject prefab = Obj("Coin", typeof(Rigidbody));
         prefab.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-        Set(prefab.AddComponent<PushOutLoot>(), "size", 1.5f, "xPush", 100f, "yPush", 300f);
+        Add<PushOutLoot>(prefab, "size", 1.5f, "xPush", 100f, "yPush", 300f);
         GameObject coin = Object.Instantiate(Host.Prefab(prefab));
         Host.Step();
         Vector3 v = coin.GetComponent<Rigidbody>().velocity;
@@ -148,9 +138,9 @@ public class PuzzleTestsPS : GameTest
         Level();
         ScaleObject hair = Scalable("Hair", 1), axe = Scalable("Axe", 2, X(5));
         GameObject normal = Obj("NormalHair"), large = Hidden("LargeHair"), cut = Hidden("CutHair"), left = Hidden("HairLeft"), pillar = Hidden("Pillar");
-        Set(hair.gameObject.AddComponent<ObjectChangeWithSize>(), "form2", normal, "form3", large);
+        Add<ObjectChangeWithSize>(hair.gameObject, "form2", normal, "form3", large);
         AudioClip snip = Clip("cut"), scream = Clip("scream");
-        Set(hair.gameObject.AddComponent<RapunzelHair>(), "axe", axe, "pillar", pillar, "normalHair", normal, "largeHair", large,
+        Add<RapunzelHair>(hair.gameObject, "axe", axe, "pillar", pillar, "normalHair", normal, "largeHair", large,
             "cutHair", cut, "hairThatIsLeft", left, "cut", snip, "scream", scream);
         Host.Step(2);
         Resize(hair, true);
@@ -186,7 +176,7 @@ public class PuzzleTestsPS : GameTest
         AudioSource music = Level().GetComponent<AudioSource>();
         GameObject door = Obj("DoorSound");
         AudioClip mine = Clip("mine");
-        Set(Obj("Mine").AddComponent<ResetAmbience>(), "doorSound", door, "mineAmbience", mine);
+        Add<ResetAmbience>(Obj("Mine"), "doorSound", door, "mineAmbience", mine);
         Host.Step(2);
         Assert.DoesNotContain(mine, music.played);
         door.SetActive(false);
@@ -206,8 +196,8 @@ public class PuzzleTestsPS : GameTest
         ScaleObject portal = Scalable("Portal", 1, X(5));
         GameObject ship = Obj("Ship", X(9)), gate = Obj("Gate", new Vector3(0, 0, -3));
         ship.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
-        Set(ship.AddComponent<Spaceship>(), "portal0", portal, "transformPoint1", Obj("Exit", X(20)));
-        Set(gate.AddComponent<ResetGates>(), "portal", portal, "ship", ship);
+        Add<Spaceship>(ship, "portal0", portal, "transformPoint1", Obj("Exit", X(20)));
+        Add<ResetGates>(gate, "portal", portal, "ship", ship);
         Host.Step(2);
         Assert.Equal(gate.transform.position, ship.transform.position);
         Assert.Equal(Vector3.one, ship.transform.localScale);
@@ -221,7 +211,7 @@ public class PuzzleTestsPS : GameTest
     {
         GameObject go = Obj("LevelButton", typeof(AudioSource), typeof(BoxCollider), typeof(Button));
         AudioClip grow = Clip("grow"), shrink = Clip("shrink");
-        ResizeButton rb = Set(go.AddComponent<ResizeButton>(), "small", 1f, "med", 1.2f, "big", 1.5f, "but", go.GetComponent<Button>(), "grow", grow, "shrink", shrink);
+        ResizeButton rb = Add<ResizeButton>(go, "small", 1f, "med", 1.2f, "big", 1.5f, "but", go.GetComponent<Button>(), "grow", grow, "shrink", shrink);
         Host.Pointer = go;
         Host.RunFor(0.4f);
         Assert.False(Played(go, grow));
@@ -254,7 +244,7 @@ public class PuzzleTestsPS : GameTest
         pillar.SetActive(false);
         ParticleSystem dust = Particles("Dust");
         AudioClip stone = Clip("stone");
-        Set(root.gameObject.AddComponent<Root>(), "pillar", pillar, "stonehengePart", part, "stonehengeTablet", tablet, "stonehengeFakeTablet", fake,
+        Add<Root>(root.gameObject, "pillar", pillar, "stonehengePart", part, "stonehengeTablet", tablet, "stonehengeFakeTablet", fake,
             "parentObj", parent, "pillarCol", pillarCol, "stoneSound", stone, "breakingParticle", dust);
         Host.Step(2);
         Resize(root, true);
@@ -273,7 +263,7 @@ public class PuzzleTestsPS : GameTest
         Level();
         ScaleObject clouds = Scalable("Clouds", 0, X(5));
         GameObject dust = Obj("Dust"), little = Obj("LittleDust"), storm = Obj("Sandstorm");
-        Set(storm.AddComponent<Sandstorm>(), "clouds", clouds, "dust", dust, "littleDust", little);
+        Add<Sandstorm>(storm, "clouds", clouds, "dust", dust, "littleDust", little);
         Host.Step(2);
         Assert.False(dust.activeSelf || little.activeSelf);
         Resize(clouds, true);
@@ -291,7 +281,7 @@ public class PuzzleTestsPS : GameTest
         Level();
         GameObject point = Trigger("ConePoint", Vector3.zero, typeof(AudioSource)), lid = Obj("Lid", new Vector3(0, 3, 0));
         AudioClip correct = Clip("correct");
-        Set(point.AddComponent<ScarabCones>(), "lid", lid, "correctSound", correct);
+        Add<ScarabCones>(point, "lid", lid, "correctSound", correct);
         ScaleObject cone = Scalable("ScarabCone", 1, X(4));
         Obj("Tip", typeof(BoxCollider)).transform.SetParent(cone.transform, false);
         Host.Step(2);
@@ -313,7 +303,7 @@ public class PuzzleTestsPS : GameTest
         Level();
         ScaleObject horn = Scalable("Horn", 1, X(5));
         GameObject rig = Obj("CameraRig");
-        Set(rig.AddComponent<ScreenShake>(), "horn", horn);
+        Add<ScreenShake>(rig, "horn", horn);
         Host.Step(2);
         Resize(horn, true);
         Assert.NotEqual(Vector3.zero, rig.transform.localPosition);
@@ -328,11 +318,9 @@ public class PuzzleTestsPS : GameTest
         Obj("Main Camera", new Vector3(0, 10, 0), typeof(Camera)).tag = "MainCamera";
         ScaleObject key = Scalable("Key", 1);
         GameObject door = Hidden("Door");
-        Set(key.gameObject.AddComponent<SetObjectActiveOnPickUp>(), "activateObject", door);
+        Add<SetObjectActiveOnPickUp>(key.gameObject, "activateObject", door);
         Host.Step(2);
-        Host.Pointer = key.gameObject;
-        Host.SetMouseButton(0, true);
-        Host.Step(3);
+        Hold(key, true, 3);
         Assert.True(key.isPickedUp() && door.activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -347,7 +335,7 @@ public class PuzzleTestsPS : GameTest
         Host.Set(pick, "activated", true);
         ParticleSystem snow = Particles("Snow"), burst = Particles("Burst");
         GameObject oldHeap = Obj("OldHeap"), newHeap = Hidden("NewHeap"), glass = Obj("Glass"), broken = Hidden("Broken");
-        Set(Obj("SnowGlobe").AddComponent<ShakeGlobe>(), "snow", snow, "snowExplosion", burst, "shakeObj", globe, "snowHeaps", new[] { oldHeap },
+        Add<ShakeGlobe>(Obj("SnowGlobe"), "snow", snow, "snowExplosion", burst, "shakeObj", globe, "snowHeaps", new[] { oldHeap },
             "newHeaps", new[] { newHeap }, "objects", new[] { loose.gameObject }, "pickupObjects", new[] { pick.gameObject }, "hammer", hammer,
             "brokenGlass", broken, "normalGlass", glass);
         Host.Step(2);
@@ -370,7 +358,7 @@ public class PuzzleTestsPS : GameTest
         pillar.gameObject.SetActive(false);
         GameObject door = Obj("Door", X(-8));
         AudioClip creak = Clip("door");
-        Set(gong.gameObject.AddComponent<ShintoShrine>(), "gong1", g1, "gong2", g2, "gong3", g3, "pillar", pillar, "door", door,
+        Add<ShintoShrine>(gong.gameObject, "gong1", g1, "gong2", g2, "gong3", g3, "pillar", pillar, "door", door,
             "gong1Size", 0, "gong2Size", 1, "gong3Size", 2, "doorSound", creak);
         Host.Step(2);
         Resize(gong, true);
@@ -390,7 +378,7 @@ public class PuzzleTestsPS : GameTest
         ParticleSystem oldP = Particles("OldP"), newP = Particles("NewP");
         oldP.Play();
         AudioClip sea = Clip("sea");
-        ShipLeave leave = Set(ship.AddComponent<ShipLeave>(), "shipTree1", st1, "shipTree2", st2, "tree1", tree1, "tree2", tree2,
+        ShipLeave leave = Add<ShipLeave>(ship, "shipTree1", st1, "shipTree2", st2, "tree1", tree1, "tree2", tree2,
             "newAmbience", sea, "oldP", oldP, "newP", newP, "otherShip", other);
         Host.Step(2);
         Assert.False(ship.GetComponent<Animator>().GetBool("leave"));
@@ -417,7 +405,7 @@ public class PuzzleTestsPS : GameTest
         pillar.SetActive(false);
         ParticleSystem magic = Particles("Magic");
         AudioClip correct = Clip("correct"), close = Clip("close"), spell = Clip("magic");
-        Set(chest.AddComponent<ShoeChest>(), "shoe1", shoe1, "shoe2", shoe2, "pillar", pillar, "campfire", fire, "openChest", open, "closedChest", closed,
+        Add<ShoeChest>(chest, "shoe1", shoe1, "shoe2", shoe2, "pillar", pillar, "campfire", fire, "openChest", open, "closedChest", closed,
             "shoePoint", point, "correctSound", correct, "closeChestSound", close, "magicSound", spell, "magicParticle", magic);
         Host.Step(2);
         Assert.True(open.activeSelf && !closed.activeSelf && shoe1.gameObject.activeSelf);

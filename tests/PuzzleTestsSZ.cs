@@ -5,46 +5,11 @@ using Xunit;
 
 public class PuzzleTestsSZ : GameTest
 {
-    static T Add<T>(GameObject go, params object[] fields) where T : Component
-    {
-        T c = go.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) { Host.Set(c, (string)fields[i], fields[i + 1]); }
-        return c;
-    }
-
-    static GameObject Hidden(string name) { GameObject go = Obj(name); go.SetActive(false); return go; }
-
     static GameObject Child(string name, GameObject parent, params Type[] components)
     {
         GameObject go = Obj(name, components);
         go.transform.SetParent(parent.transform, false);
         return go;
-    }
-
-    static ParticleSystem Particles(string name) { return Obj(name, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }
-
-    /// <summary>Points at the object and presses (or releases) the left button for two frames, under a camera looking down at the centre.</summary>
-    static void Hold(GameObject go, bool down)
-    {
-        if (Camera.main == null)
-        {
-            GameObject cam = Obj("Camera", new Vector3(0, 10, 0), typeof(Camera));
-            cam.tag = "MainCamera";
-            cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-            Host.MousePosition = new Vector3(960, 540, 0);
-        }
-        Host.Pointer = go;
-        Host.SetMouseButton(0, down);
-        Host.Step(2);
-    }
-
-    /// <summary>The target circle and its rest point, which every level has (ScaleObject finds the circle when it wakes).</summary>
-    static GameObject Circle()
-    {
-        Obj("Rest", new Vector3(5, 0, 5)).tag = "RestPoint";
-        GameObject circle = Obj("Circle", typeof(TargetCirkle));
-        circle.tag = "TargetCirkle";
-        return circle;
     }
 
     /// <summary>A snowball whose trigger sits two levels below its root, as Snowman reads it.</summary>
@@ -196,16 +161,17 @@ public class PuzzleTestsSZ : GameTest
     {
         Level();
         Obj("Ground", typeof(BoxCollider)).transform.localScale = new Vector3(20, 1, 20);
-        GameObject circle = Circle();
         Vector3 rest = new Vector3(5, 0, 5);
+        GameObject circle = Circle(rest);
         ScaleObject box = Scalable("Box", 1, new Vector3(3, 3, 3));
         box.hitLayers = 1;
         Host.Step(2);
         Assert.Equal(rest, circle.transform.position);
-        Hold(box.gameObject, true);
+        MainCamera();
+        Hold(box);
         Assert.Equal(0f, circle.transform.position.x, 3);
         Assert.Equal(0f, circle.transform.position.z, 3);
-        Hold(box.gameObject, false);
+        Hold(box, false);
         Host.RunFor(0.3f);
         Assert.Equal(rest, circle.transform.position);
     }
@@ -328,7 +294,8 @@ public class PuzzleTestsSZ : GameTest
         Assert.Equal(2, hair.GetSize());
         Assert.True(Played(trapdoor, correct));
         Assert.True(pillar1.gameObject.activeSelf && pillar2.gameObject.activeSelf);
-        Hold(pillar1.gameObject, true);
+        MainCamera();
+        Hold(pillar1);
         Assert.False(pillar2.gameObject.activeSelf);
     }
 
@@ -336,18 +303,19 @@ public class PuzzleTestsSZ : GameTest
     public void Puzzle_UFORot()
     {
         Level();
-        Circle();
+        Circle(new Vector3(5, 0, 5));
         ScaleObject ufo = Scalable("UFO", 1);
         GameObject saucer = Child("Saucer", ufo.gameObject, typeof(AudioSource));
         AudioSource hum = saucer.GetComponent<AudioSource>();
         Add<UFORot>(saucer, "rotAmount", 30f);
         Host.Step(2);
         Assert.Equal(1f, hum.volume);
-        Hold(ufo.gameObject, true);
+        MainCamera();
+        Hold(ufo);
         Host.RunFor(3f);
         Assert.InRange(hum.volume, 0.4f, 0.45f);
         Assert.InRange(Quaternion.Angle(Quaternion.identity, saucer.transform.localRotation), 80f, 100f);
-        Hold(ufo.gameObject, false);
+        Hold(ufo, false);
         Host.RunFor(3f);
         Assert.InRange(hum.volume, 0.1f, 0.15f);
     }
