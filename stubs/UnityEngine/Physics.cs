@@ -14,24 +14,19 @@ namespace UnityEngine
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
         public RigidbodyConstraints constraints;
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         bool sleeping;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary>A force over one fixed step, on a body of mass 1.</summary>
+        public void AddForce(Vector3 force)
         {
             if (isKinematic) { return; }
             sleeping = false;
-            float dt = Time.fixedDeltaTime;
-            velocity += mode == ForceMode.Force ? force / mass * dt : mode == ForceMode.Acceleration ? force * dt : mode == ForceMode.Impulse ? force / mass : force;
+            velocity += force * Time.fixedDeltaTime;
         }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
         public void WakeUp() { sleeping = false; }
@@ -89,8 +84,6 @@ namespace UnityEngine
             }
         }
     }
-
-    public class MeshCollider : BoxCollider { }
 
     public class Collision
     {

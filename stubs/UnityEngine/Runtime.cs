@@ -17,8 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = Host.FrameTime;
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get { return Host.FrameTime; } }
-        public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get { return Host.FrameCount; } }
     }
 
     public enum KeyCode
@@ -30,9 +28,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) { return Host.GetKey(key); }
         public static bool GetKeyDown(KeyCode key) { return Host.GetKeyDown(key); }
-        public static bool GetKeyUp(KeyCode key) { return Host.GetKeyUp(key); }
         public static bool GetMouseButton(int button) { return Host.GetButton(button, 0); }
         public static bool GetMouseButtonDown(int button) { return Host.GetButton(button, 1); }
         public static bool GetMouseButtonUp(int button) { return Host.GetButton(button, 2); }
@@ -75,7 +71,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0f) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
@@ -87,8 +82,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 
     public enum CursorMode { Auto, ForceSoftware }
@@ -134,38 +127,23 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
         /// <summary>Every clip this source played, one-shots and Play() alike, in order.</summary>
         public List<AudioClip> played = new List<AudioClip>();
 
         public void Play() { isPlaying = true; played.Add(clip); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { played.Add(clip); }
     }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public List<string> triggers = new List<string>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool b && b; }
-        public void SetTrigger(string name) { triggers.Add(name); }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void Play(string stateName) { triggers.Add(stateName); }
     }
 
-    public class Animation : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public bool Play(string name) { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
-    }
+    public class Animation : Behaviour { }
 
     public class ParticleSystem : Component
     {
@@ -186,7 +164,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -216,8 +193,6 @@ namespace UnityEngine
         /// <summary>The screen holds no drawn picture here, so the pixels read stay as they are (blank).</summary>
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
 
         public byte[] EncodeToPNG()
         {
