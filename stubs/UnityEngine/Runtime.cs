@@ -54,7 +54,7 @@ namespace UnityEngine
                             string[] p = line.Split('\t');
                             if (p.Length < 3) { continue; }
                             string v = string.Join("\t", p.Skip(2));
-                            values[p[0]] = p[1] == "int" ? int.Parse(v, CultureInfo.InvariantCulture) : p[1] == "float" ? (object)float.Parse(v, CultureInfo.InvariantCulture) : v;
+                            values[p[0]] = p[1] == "int" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
                         }
                     }
                 }
@@ -66,16 +66,14 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
         public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
         public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {
-            File.WriteAllLines(Host.PrefsPath, Values.Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+            File.WriteAllLines(Host.PrefsPath, Values.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
     }
 
