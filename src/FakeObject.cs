@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on the object named "FakeObjectHolder". It holds the preview template of the current
-/// diorama item and keeps one live copy of it under the pointer. Clearing the template with
-/// SetFakeObject(null) leaves the live copy; the caller destroys it through GetCurrentFakeObject.
+/// diorama item and keeps one live copy of it where the pointer's ray hits the diorama. Clearing
+/// the template with SetFakeObject(null) leaves the live copy; the caller destroys it through
+/// GetCurrentFakeObject.
 /// </summary>
 public class FakeObject : MonoBehaviour
 {
@@ -16,26 +17,28 @@ public class FakeObject : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (fakeObject != null && currentFakeObject == null)
+        if (fakeObject == null && currentFakeObject == null)
         {
-            currentFakeObject = Instantiate(fakeObject);
-            currentFakeTemplate = fakeObject;
-            // The preview's colliders are turned off so the pointer's ray passes through it.
-            foreach (Collider col in currentFakeObject.GetComponentsInChildren<Collider>(true))
-            {
-                col.enabled = false;
-            }
+            return;
         }
 
-        if (currentFakeObject != null)
+        Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hit;
+        // The copy is made and moved only where the ray hits the diorama; when it hits nothing
+        // the preview stays where it was.
+        if (Physics.Raycast(mouseRay, out hit, Mathf.Infinity, hitLayers))
         {
-            Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit hit;
-            // When the ray hits nothing the preview stays where it was.
-            if (Physics.Raycast(mouseRay, out hit, Mathf.Infinity, hitLayers))
+            if (currentFakeObject == null)
             {
-                currentFakeObject.transform.position = hit.point;
+                currentFakeObject = Instantiate(fakeObject);
+                currentFakeTemplate = fakeObject;
+                // The preview's colliders are turned off so the pointer's ray passes through it.
+                foreach (Collider col in currentFakeObject.GetComponentsInChildren<Collider>(true))
+                {
+                    col.enabled = false;
+                }
             }
+            currentFakeObject.transform.position = hit.point;
         }
     }
 

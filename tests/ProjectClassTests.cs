@@ -9,7 +9,7 @@ public class ProjectClassTests : GameTest
         Manager();
         MainCamera();
         GameObject diorama = Obj("Diorama", typeof(ItemPlacer), typeof(BoxCollider));
-        diorama.GetComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        diorama.GetComponent<BoxCollider>().size = new Vector3(10, 1, 10);
         diorama.GetComponent<BoxCollider>().center = new Vector3(0, -0.5f, 0);
         diorama.layer = 8;
         FakeObject holder = Obj("FakeObjectHolder", typeof(FakeObject)).GetComponent<FakeObject>();
@@ -21,19 +21,29 @@ public class ProjectClassTests : GameTest
         Set(category, "selection", panel, "otherSelections", new[] { otherPanel }, "otherButtons", new[] { delete.gameObject });
         Host.Set(delete, "deleteTool", true);
         Set(diorama.GetComponent<ItemPlacer>(), "deleteTool", delete.gameObject, "hitLayers", (LayerMask)(1 << 8));
-        ItemSelector selector = Obj("TreeSelector", typeof(ItemSelector)).GetComponent<ItemSelector>();
+        ItemSelector selector = Obj("TreeSelector", typeof(ItemSelector), typeof(BoxCollider)).GetComponent<ItemSelector>();
         Set(selector, "categoryButton", category.gameObject, "itemPlaceObject", diorama, "item", item, "fakeItem", preview);
         Host.Step();
         category.Select();
         Assert.True(panel.activeSelf && !otherPanel.activeSelf);
+        Host.MousePosition = Vector3.zero;
+        Host.Click(selector.gameObject);
         selector.NewCurrentItem();
+        Host.Step(3);
+        Assert.True(holder.GetCurrentFakeObject() == null);
+        Host.Pointer = diorama;
+        Host.MousePosition = new Vector3(1100, 540, 0);
         Host.Step();
-        Assert.Equal("TreePreview(Clone)", holder.GetCurrentFakeObject().name);
-        Assert.False(holder.GetCurrentFakeObject().GetComponent<BoxCollider>().enabled);
+        Transform shown = holder.GetCurrentFakeObject().transform;
+        Assert.Equal("TreePreview(Clone)", shown.name);
+        Assert.False(shown.GetComponent<BoxCollider>().enabled);
+        Vector3 hit = shown.position;
+        Assert.True(hit.x > 0.5f && Mathf.Abs(hit.y) < 0.01f);
         Host.Click(diorama);
         GameObject placed = GameObject.Find("Tree(Clone)");
         Assert.Same(diorama.transform, placed.transform.parent);
-        Assert.Equal(Vector3.zero, placed.transform.position);
+        Near(hit, placed.transform.position);
+        Assert.Equal(2, diorama.GetComponentsInChildren<Transform>().Length);
         Host.Pointer = selector.gameObject;
         Host.Step();
         Assert.True(holder.GetCurrentFakeObject() == null);
@@ -197,7 +207,7 @@ public class ProjectClassTests : GameTest
 
     private static MenuSelection Menu(string name, GameObject diorama)
     {
-        MenuSelection menu = Obj(name, typeof(MenuSelection), typeof(AudioSource)).GetComponent<MenuSelection>();
+        MenuSelection menu = Obj(name, typeof(MenuSelection), typeof(AudioSource), typeof(BoxCollider)).GetComponent<MenuSelection>();
         Host.Set(menu, "itemPlaceObject", diorama);
         return menu;
     }
