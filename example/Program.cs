@@ -48,13 +48,15 @@ public static class Scenes
     {
         GameObject manager = new GameObject("GameManager", typeof(GameManagerWorld), typeof(AudioSource), typeof(SteamAchievements), typeof(SteamManager));
         manager.tag = "GameManager";
+        // The scene counts the pippins the save keys tort1 to tort34 hold.
+        Host.Set(manager.GetComponent<GameManagerWorld>(), "neededTortoises", 34);
         return manager;
     }
 
     /// <summary>The Canvas with SaveGame and the menu, hint and music objects it reads.</summary>
     public static SaveGame Canvas(bool mainMenu)
     {
-        GameObject canvas = new GameObject("Canvas", typeof(Animator), typeof(AudioSource));
+        GameObject canvas = new GameObject("Canvas", typeof(Canvas), typeof(Animator), typeof(AudioSource));
         canvas.tag = "Canvas";
         SaveGame save = canvas.AddComponent<SaveGame>();
         Host.Set(save, "isMainMenu", mainMenu);

@@ -193,7 +193,7 @@ public class GameFlowTests : GameTest
         Host.Set(Save(), "secretLevelStarter", true);
         MonumentPillars[] pillars = { Pillar(1), Pillar(2), Pillar(3) };
         LevelSelect ls = null;
-        Host.RegisterScene("LevelSelect", () => { Canvas().gameObject.AddComponent<Canvas>(); Obj("Objects").tag = "Objects"; ls = Chapters(); });
+        Host.RegisterScene("LevelSelect", () => { Canvas(); Obj("Objects").tag = "Objects"; ls = Chapters(); });
         Host.Step(2);
         foreach (MonumentPillars p in pillars) { p.transform.position += new Vector3(0, -5, 0); }
         Host.Step(3);
@@ -235,6 +235,7 @@ public class GameFlowTests : GameTest
             Assert.Equal(0.0001f, p.transform.localScale.x, 4);
             Assert.False(p.GetComponent<Collider>().enabled);
             Assert.Equal(1, PlayerPrefs.GetInt("tort" + n));
+            Host.Click(p.gameObject);
         }
         Assert.True(GameObject.Find("PippinIcon").GetComponent<RawImage>().color == new Color32(255, 255, 225, 255));
         Assert.Equal(2, Save().GetComponent<AudioSource>().played.Count(c => c == chime));
@@ -244,6 +245,9 @@ public class GameFlowTests : GameTest
         Host.Step();
         Assert.False(Host.Get<GameObject>(Save(), "pippin").activeSelf);
         Assert.Null(GameObject.Find("PippinIcon"));
+        Save().ExitGame();
+        Host.Reset();
+        Assert.Equal(1, PlayerPrefs.GetInt("tort6"));
     }
 
     [Fact]
@@ -386,7 +390,6 @@ public class GameFlowTests : GameTest
     {
         PlayerPrefs.SetInt("levelvalue", 40);
         GameManagerWorld m = Level();
-        Save().gameObject.AddComponent<Canvas>();
         Assert.False(SteamUserStats.IsStored("ACH_WIN_THE_GAME"));
         Host.Set(m, "steamBuild", true);
         AddSecretLevel jungle = SecretZone(Vector3.zero, null, 4, 1);
@@ -474,7 +477,7 @@ public class GameFlowTests : GameTest
     /// <summary>A level-select button with its model and pippin marker.</summary>
     static PlayLevel Launcher(string levelName, int pippin = 0)
     {
-        PlayLevel p = Obj(levelName + "Button", typeof(Button)).AddComponent<PlayLevel>();
+        PlayLevel p = Obj(levelName + "Button", typeof(Button), typeof(BoxCollider)).AddComponent<PlayLevel>();
         Set(p, "canvas", Save().gameObject, "levelName", levelName, "level", Obj(levelName + "Model"),
             "tortoiseTarget", Obj(levelName + "Marker", typeof(Image)), "pippinNumber", pippin);
         Marker(p).color = Color.black;

@@ -129,7 +129,7 @@ public class HandlingTests : GameTest
     public void J23_Zoom()
     {
         Level();
-        WorldControlls world = Obj("World", typeof(WorldControlls), typeof(AudioSource)).GetComponent<WorldControlls>();
+        WorldControlls world = Obj("World", typeof(WorldControlls), typeof(AudioSource), typeof(BoxCollider)).GetComponent<WorldControlls>();
         Set(world, "size", 1, "objectSmallSize", 0.5f, "objectNormalSize", 1f, "growSound", Clip("grow"), "shrinkSound", Clip("shrink"));
         Host.Pointer = world.gameObject;
         Host.Step();

@@ -342,7 +342,7 @@ public class PuzzleTestsAC : GameTest
     public void Puzzle_Cat()
     {
         Level();
-        GameObject cat = Obj("Cat", typeof(AudioSource));
+        GameObject cat = Obj("Cat", typeof(AudioSource), typeof(BoxCollider));
         ParticleSystem smoke = Particles("Smoke");
         AudioClip laugh = Clip("laugh"), poof = Clip("smoke");
         Add<Cat>(cat, "laughSound", laugh, "smokeSound", poof, "smoke", smoke);

@@ -77,6 +77,7 @@ public class PuzzleTestsIO : GameTest
         Transition t = Add<Transition>(transition, "upWorld", upWorld, "downWorld", downWorld, "downLadder", down.gameObject, "upLadder", up.gameObject,
             "ladderResetPoint", Obj("Reset", new Vector3(-2, 0, 0)), "ground", ground, "surfaceMat", surface, "undergroundMat", underground,
             "surfaceSound", surfaceSound, "undergroundSound", undergroundSound);
+        down.transform.SetParent(downWorld.transform);
         Host.Step(2);
         up.transform.position = hole.transform.position;
         Host.Step(2);
@@ -92,6 +93,7 @@ public class PuzzleTestsIO : GameTest
         Assert.Equal((Color)new Color32(0, 0, 0, 255), RenderSettings.ambientLight);
         Assert.True(manager.GetComponent<AudioSource>().isPlaying && manager.GetComponent<AudioSource>().clip == undergroundSound);
         Assert.Equal(0, down.GetSize());
+        Assert.Equal(Vector3.one * 0.5f, down.transform.localScale);
 
         Resize(down, true);
         Resize(down, true);

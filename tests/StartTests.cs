@@ -26,11 +26,13 @@ public class StartTests : GameTest
     [Fact]
     public void J2_ReturningPlayerGoesToMainMenu()
     {
-        PlayerPrefs.SetInt("LanguageSelected", 3);
-        Host.RegisterScene("StartUp", () => { Scenes.Manager(); Scenes.Canvas(true); });
-        Host.StartScene("StartUp");
-        Host.Step(3);
+        Program.Main();
+        Assert.Equal(1, PlayerPrefs.GetInt("LanguageSelected"));
+        Host.Reset();
+        Program.Main();
         Assert.Equal("Main Menu", Host.ActiveScene);
-        Assert.Equal(3, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>().language);
+        Assert.Equal(1, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>().language);
+        Assert.DoesNotContain(1, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>().GetSecrets());
+        Assert.Equal(0, PlayerPrefs.GetInt("secret1"));
     }
 }

@@ -75,6 +75,7 @@ namespace UnityEngine
                 bool now = b.isActiveAndEnabled, was = before.Contains(b);
                 if (was && !now) { Host.Send(b, "OnDisable"); }
                 else if (!was && now && b.awoken) { Host.Send(b, "OnEnable"); }
+                else if (b.gameObject.activeInHierarchy) { Host.Wake(b); }
             }
         }
 

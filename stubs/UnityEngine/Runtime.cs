@@ -62,7 +62,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Clear() { values = new Dictionary<string, object>(); }
+        internal static void Clear() { values = null; }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Values[key] = value; }
@@ -111,7 +111,7 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static void Quit() { quitRequested = true; }
+        public static void Quit() { PlayerPrefs.Save(); quitRequested = true; }
     }
 
     public static class RenderSettings
