@@ -31,8 +31,9 @@ public class StartTests : GameTest
         Host.Reset();
         Program.Main();
         Assert.Equal("Main Menu", Host.ActiveScene);
-        Assert.Equal(1, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>().language);
-        Assert.DoesNotContain(1, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>().GetSecrets());
+        GameManagerWorld manager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManagerWorld>();
+        Assert.Equal(1, manager.language);
+        Assert.DoesNotContain(1, manager.GetSecrets());
         Assert.Equal(0, PlayerPrefs.GetInt("secret1"));
     }
 }
