@@ -249,7 +249,9 @@ public class PuzzleTestsIO : GameTest
             sockets[i] = Trigger("Socket" + i, new Vector3(10 * i, 0, 0));
             Add<ModulePoints>(sockets[i], "module", (modules[i] = Scalable("Module" + i, 1, new Vector3(10 * i, 0.2f, 0))).gameObject, "sattelite", sattelite, "correctSound", correct);
             Scenes.Child(modules[i].gameObject, "Body", typeof(BoxCollider)).transform.localPosition = Vector3.zero;
+            Object.Destroy(modules[i].GetComponent<BoxCollider>());
         }
+        Host.Step();
         Resize(modules[0], true);
         Host.Step(5);
         Assert.True(Played(modules[0].gameObject, correct));

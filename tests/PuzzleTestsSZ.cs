@@ -371,6 +371,8 @@ public class PuzzleTestsSZ : GameTest
         Assert.True(Played(vent, erupt) && eruption.isPlaying && smoke.activeSelf);
         Assert.True(cork.GetComponent<Rigidbody>().velocity.y > 0);
         Assert.False(tree.GetComponent<Collider>().enabled || head.GetComponent<Collider>().enabled);
+        Resize(head, false);
+        Assert.Equal(1, head.GetSize());
         Assert.Null(treetop.transform.parent);
         Assert.Null(headTop.transform.parent);
         Assert.False(treetop.GetComponent<Rigidbody>().isKinematic);
