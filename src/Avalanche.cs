@@ -66,8 +66,10 @@ public class Avalanche : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        // Any collider leaving stops the melt, not just the campfire.
+        // Any collider leaving stops the melt, not just the campfire. Clearing melt lets Update
+        // start the size-driven shrink again while otherObj stays scaled up.
         transform.DOKill();
         meltingSnow.Stop();
+        melt = false;
     }
 }

@@ -27,25 +27,27 @@ public class Building : MonoBehaviour
 
     private bool activated;
     private bool locked;
+    private bool sending;
     
     
     void Update()
     {
-        // A sender building restarts the rover move each frame while at size 2 and stops it when
+        // A sender building starts the rover move when it reaches size 2 and stops it when
         // shrunk.
         if (sender)
         {
-            if (gameObject.GetComponent<ScaleObject>().GetSize() == 2 && locked)
+            if (gameObject.GetComponent<ScaleObject>().GetSize() == 2 && locked && !sending)
             {
                 particles.SetActive(true);
-                // DOMove is called every frame, so the five second move is rebuilt each frame.
                 rover.transform.DOMove(roverPoint.transform.position, 5);
+                sending = true;
             }
             else if (gameObject.GetComponent<ScaleObject>().GetSize() <= 1 && locked)
             {
                 particles.SetActive(false);
                 // DOKill here targets the rover transform, freezing it where it is.
                 rover.transform.DOKill();
+                sending = false;
             }
         }
 

@@ -61,7 +61,7 @@ public class Chimney : MonoBehaviour
     void OnTriggerStay(Collider col)
     {
         //Als het stop met schaal 3 dan plakt het in schoorsteen
-        if (col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 2 && !cork.GetComponent<ScaleObject>().isPickedUp() && !activated == true)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 2 && !cork.GetComponent<ScaleObject>().isPickedUp() && !activated == true)
         {
             // Locking scale, pickup and selection keeps the player from pulling the cork back out
             // after it is seated.

@@ -39,7 +39,8 @@ public class CookingPot : MonoBehaviour
     {
 
         // Ignored while held, so the player can still lift the pot off the fire.
-        if (col.gameObject == firePoint && fire.GetComponent<ScaleObject>().GetSize() >= 1 && !gameObject.GetComponent<ScaleObject>().isPickedUp())
+        // A boiling pot still comes in here when the fire drops to size 0, so the boiling stops.
+        if (col.gameObject == firePoint && (fire.GetComponent<ScaleObject>().GetSize() >= 1 || onFire) && !gameObject.GetComponent<ScaleObject>().isPickedUp())
         {
             // Snapped every physics step while inside the trigger, keeping the pot centred over
             // the fire.
@@ -75,7 +76,8 @@ public class CookingPot : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        // activated is cleared so the correct sound plays again when the pot returns.
+        // activated and onFire are cleared so the correct sound plays and the water boils again
+        // when the pot returns.
         if(col.gameObject == firePoint)
         {
             water.transform.DOKill();
@@ -83,6 +85,7 @@ public class CookingPot : MonoBehaviour
             openPot.GetComponent<AudioSource>().Stop();
             gameObject.GetComponent<Rigidbody>().isKinematic = false;
             activated = false;
+            onFire = false;
         }
     }
 }

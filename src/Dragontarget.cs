@@ -25,9 +25,8 @@ public class Dragontarget : MonoBehaviour
     
     void OnTriggerStay(Collider col)
     {
-        // Assumes every collider entering has a parent, since parent.gameObject is read before the
-        // name test.
-        if (col.gameObject.transform.parent.gameObject.name == "Dragonstatue" && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && !col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().isPickedUp())
+        // The statue's collider sits on a child, so colliders without a parent are skipped.
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject.name == "Dragonstatue" && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && !col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().isPickedUp())
         {
             statue = col.gameObject.transform.parent.gameObject;
             active = true;

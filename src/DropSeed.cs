@@ -19,6 +19,7 @@ public class DropSeed : MonoBehaviour
 
     private bool activated;
     private bool done;
+    private bool punched;
     private float timer = 0.3f;
 
     
@@ -30,11 +31,11 @@ public class DropSeed : MonoBehaviour
             activated = true;
         }
 
-        if (done)
+        if (done && !punched)
         {
-            // done stays true, so this punch rotation is restarted every frame until the seed is
-            // deactivated.
+            // One punch rotation as the seed starts to fall.
             gameObject.transform.DOPunchRotation(new Vector3(0, 360), 0.6f, 10, 1);
+            punched = true;
         }
     }
     

@@ -24,7 +24,7 @@ public class GoalCollide : MonoBehaviour
     {
         if(col.gameObject == goalObject)
         {
-            goalObject.GetComponent<Transform>().SetParent(col.gameObject.transform);
+            goalObject.GetComponent<Transform>().SetParent(gameObject.transform);
             goalObject.GetComponent<ScaleObject>().enabled = false;
             collided = true;
         }

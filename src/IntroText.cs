@@ -15,6 +15,7 @@ public class IntroText : MonoBehaviour
 
     float timer;
     bool activated;
+    bool leaving;
 
     void FixedUpdate()
     {
@@ -32,9 +33,10 @@ public class IntroText : MonoBehaviour
             timer -= Time.deltaTime;
         }
         // The 2.5 s then splits into 2 s shown and a 0.5 s slide down.
-        if (timer <= 0.5f && activated == true)
+        if (timer <= 0.5f && activated == true && !leaving)
         {
             transform.DOLocalMoveY(movePos_Down.transform.position.y, 0.5f);
+            leaving = true;
         }
         if (timer <= 0f && activated == true)
         {

@@ -39,11 +39,11 @@ public class LandingShip : MonoBehaviour
 
     private float timer = 1.1f;
     private bool landing;
+    private bool flying;
     void Update()
     {
-        // Nothing latches this, so while the planet stays size 2 these calls and tweens repeat
-        // every frame.
-        if (planet.GetComponent<ScaleObject>().GetSize() == 2)
+        // flying makes this run once, on the first frame the planet is size 2.
+        if (planet.GetComponent<ScaleObject>().GetSize() == 2 && !flying)
         {
             planet.GetComponent<ScaleObject>().cantScaleSet();
             planet.GetComponent<ScaleObject>().CantSelectSet();
@@ -56,6 +56,7 @@ public class LandingShip : MonoBehaviour
             gameObject.transform.DOMove(new Vector3(tranformPoint.transform.position.x, tranformPoint.transform.position.y, tranformPoint.transform.position.z), 10);
             gameObject.transform.DOLookAt(new Vector3(tranformPoint.transform.position.x, tranformPoint.transform.position.y, tranformPoint.transform.position.z), 2);
             rotator.GetComponent<BatRotation>().SetCantRotate();
+            flying = true;
         }
     }
 

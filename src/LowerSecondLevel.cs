@@ -10,6 +10,7 @@ public class LowerSecondLevel : MonoBehaviour {
     [SerializeField] private ParticleSystem dust;
 
     private bool active;
+    private bool lowered;
 
     private void Update() {
         // The targets appear the first time the sun reaches size 0. active then stays true for
@@ -23,14 +24,16 @@ public class LowerSecondLevel : MonoBehaviour {
         }
 
         // From then on, sun size 2 lowers this object to local z -0.688 over 3 s and lights it.
-        // Sizes 0 and 1 raise it back to 0. The tweens restart every frame while the size holds.
-        if (active == true && sun.GetComponent<ScaleObject>().GetSize() == 2) {
+        // Sizes 0 and 1 raise it back to 0. lowered starts each tween once per change of size.
+        if (active == true && sun.GetComponent<ScaleObject>().GetSize() == 2 && !lowered) {
             dust.Play();
             lights.SetActive(true);
             this.gameObject.transform.DOLocalMoveZ(-0.688f, 3f);
-        } else if (active == true && sun.GetComponent<ScaleObject>().GetSize() <= 1) {
+            lowered = true;
+        } else if (active == true && sun.GetComponent<ScaleObject>().GetSize() <= 1 && lowered) {
             lights.SetActive(false);
             this.gameObject.transform.DOLocalMoveZ(0f, 3f);
+            lowered = false;
         }
     }
 }

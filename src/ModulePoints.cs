@@ -18,7 +18,7 @@ public class ModulePoints : MonoBehaviour
     {
         // The collider is matched through its parent, so the module's collider has to sit on a
         // child of the module. activated stops the radar count from rising twice.
-        if ((col.gameObject.transform.parent.gameObject == module) && module.GetComponent<ScaleObject>().isPickedUp() == false && module.GetComponent<ScaleObject>().GetSize() == 2 && activated == false)
+        if ((col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == module) && module.GetComponent<ScaleObject>().isPickedUp() == false && module.GetComponent<ScaleObject>().GetSize() == 2 && activated == false)
         {
             module.GetComponent<AudioSource>().PlayOneShot(correctSound, 0.7f);
             module.transform.position = this.gameObject.transform.position;

@@ -86,7 +86,7 @@ public class PickUpObject : MonoBehaviour
             // Each of these flags clears itself, so a pickup after SetActivated skips that step.
             if (needsRotFix)
             {
-                gameObject.transform.rotation = Quaternion.Euler(-90, gameObject.transform.rotation.y, gameObject.transform.rotation.z);
+                gameObject.transform.rotation = Quaternion.Euler(-90, gameObject.transform.rotation.eulerAngles.y, gameObject.transform.rotation.eulerAngles.z);
                 needsRotFix = false;
             }
             if(needsSpecificRotFix)

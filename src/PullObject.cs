@@ -66,7 +66,7 @@ public class PullObject : MonoBehaviour
     private void OnTriggerEnter(Collider col)
     {
         //When trigger is entered by the object, object is sucked in black hole
-        if (col.gameObject.transform.parent.gameObject == blackHole && !done)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == blackHole && !done)
         {
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(suckedInSound, 0.3f);
             

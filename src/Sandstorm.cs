@@ -10,6 +10,7 @@ public class Sandstorm : MonoBehaviour
     private GameObject manager;
 
     private bool gone;
+    private bool shrinking;
 
     // Start is called before the first frame update
     void Start()
@@ -25,7 +26,11 @@ public class Sandstorm : MonoBehaviour
     {
         if(clouds.GetComponent<ScaleObject>().GetSize() == 2 && !gone)
         {
-            gameObject.transform.DOScale(new Vector3(0f, 0f, 0f), 20f);
+            if (!shrinking)
+            {
+                gameObject.transform.DOScale(new Vector3(0f, 0f, 0f), 20f);
+                shrinking = true;
+            }
             dust.SetActive(true);
             littleDust.SetActive(false);
 
@@ -43,6 +48,7 @@ public class Sandstorm : MonoBehaviour
         else
         {
             DOTween.Kill(gameObject.transform);
+            shrinking = false;
             littleDust.SetActive(false);
             dust.SetActive(false);
         }

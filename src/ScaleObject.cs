@@ -647,7 +647,14 @@ public class ScaleObject : MonoBehaviour
     {
         if (col.gameObject.tag == "Object" && this.gameObject.tag == "Object" && target && scaling)
         {
-            gObject.transform.DOScale(new Vector3(objectSmallSize, objectSmallSize, objectSmallSize), animationDuration).SetEase(Ease.InOutSine);
+            if (!onlyScaleForward)
+            {
+                gObject.transform.DOScale(new Vector3(objectSmallSize, objectSmallSize, objectSmallSize), animationDuration).SetEase(Ease.InOutSine);
+            }
+            else if (onlyScaleForward)
+            {
+                gObject.transform.DOScale(new Vector3(objectSmallSize, onlyForwardOtherValues, onlyForwardOtherValues), animationDuration).SetEase(Ease.InOutSine);
+            }
 
             if (errorTimer <= 0)
             {

@@ -22,8 +22,8 @@ public class ScarabCones : MonoBehaviour
     /// </summary>
     private void OnTriggerStay(Collider col)
     {
-        // Every collider entering needs a parent transform, since its name is read from it.
-        if(col.gameObject.transform.parent.gameObject.name == "ScarabCone")
+        // A cone's collider sits on a child, so colliders without a parent are skipped.
+        if(col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject.name == "ScarabCone")
         {
             col.gameObject.transform.parent.gameObject.transform.position = gameObject.transform.position;
 
@@ -45,11 +45,14 @@ public class ScarabCones : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider leaving closes the lid, not only a cone.
+    /// A cone leaving closes the lid.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
-        lid.transform.DOLocalMoveZ(0f, 1f, false);
-        activated = false;
+        if (other.gameObject.transform.parent != null && other.gameObject.transform.parent.gameObject.name == "ScarabCone")
+        {
+            lid.transform.DOLocalMoveZ(0f, 1f, false);
+            activated = false;
+        }
     }
 }

@@ -59,7 +59,7 @@ public class ShintoShrine : MonoBehaviour
             activated = false;
         }
         //Same but for every other gong size
-        else if (gong1.GetComponent<ScaleObject>().GetSize() > gong1Size)
+        else if (gong1.GetComponent<ScaleObject>().GetSize() != gong1Size)
         {
             if (!pickedUp)
             {
@@ -68,7 +68,7 @@ public class ShintoShrine : MonoBehaviour
             door.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
             activated = false;
         }
-        else if (gong2.GetComponent<ScaleObject>().GetSize() > gong2Size )
+        else if (gong2.GetComponent<ScaleObject>().GetSize() != gong2Size )
         {
             if (!pickedUp)
             {

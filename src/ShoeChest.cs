@@ -114,9 +114,9 @@ public class ShoeChest : MonoBehaviour
 
     private void OnTriggerStay(Collider col)
     {
-        // The entering collider's parent is compared with shoe1, so every collider entering this
-        // trigger needs a parent transform.
-        if(col.gameObject.transform.parent.gameObject == shoe1 && shoe1.GetComponent<ScaleObject>().GetSize() == 0 && campfire.GetComponent<ScaleObject>().GetSize() == 2 && pillarActive == false)
+        // The entering collider's parent is compared with shoe1; colliders without a parent are
+        // skipped.
+        if(col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == shoe1 && shoe1.GetComponent<ScaleObject>().GetSize() == 0 && campfire.GetComponent<ScaleObject>().GetSize() == 2 && pillarActive == false)
         {
             gameObject.GetComponent<AudioSource>().PlayOneShot(correctSound, 0.7f);
             shoe1.GetComponent<ScaleObject>().cantScaleSet();

@@ -17,7 +17,7 @@ public class ShrinkOnTrigger : MonoBehaviour
     {
         // This checks the collider's parent object, not the collider itself, so list entries must
         // be parents.
-        if (objects.Contains(col.gameObject.transform.parent.gameObject))
+        if (col.gameObject.transform.parent != null && objects.Contains(col.gameObject.transform.parent.gameObject))
         {
             gameObject.GetComponent<ScaleObject>().DoScaleSmall();
             gameObject.GetComponent<ScaleObject>().SetCheckSize(0);

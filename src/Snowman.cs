@@ -26,8 +26,11 @@ public class Snowman : MonoBehaviour {
 
     private void OnTriggerStay(Collider col) {
         // The touching collider must sit two levels below the snowball root, whose tag,
-        // ScaleObject size and Snowman forms are read. A collider with no grandparent throws here.
+        // ScaleObject size and Snowman forms are read. A collider with no grandparent is skipped.
         // Both balls run this, but only the larger one matches the size checks.
+        if (col.gameObject.transform.parent == null || col.gameObject.transform.parent.parent == null) {
+            return;
+        }
         if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<Snowman>().GetSecondForm().activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 2 && complete == false) {
             Destroy(col.gameObject);
             source.PlayOneShot(snowballHit, 0.7f);

@@ -24,8 +24,15 @@ public class StayOnLayer : MonoBehaviour
     {
         if (col.gameObject == golfball)
         {
-            // On exit the ball always goes to parentObj, even when it was parented here.
-            golfball.transform.parent = parentObj.transform;
+            // On exit the ball goes to parentObj, or to "Objects" when it was parented here.
+            if (parentObj)
+            {
+                golfball.transform.parent = parentObj.transform;
+            }
+            else
+            {
+                golfball.transform.parent = GameObject.Find("Objects").transform;
+            }
         }
     }
 }

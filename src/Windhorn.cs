@@ -138,6 +138,10 @@ public class Windhorn : MonoBehaviour
     void OnTriggerStay(Collider col)
     {
         //Als gewicht op blaas9 landt wordt andere bal gesized, en raakt blaas enorm veel wind, wordt hay bales gemoved etc
+        if (col.gameObject.transform.parent == null)
+        {
+            return;
+        }
         if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 2 && !activated && active && targetNumber == 1 && !weight.GetComponent<ScaleObject>().isPickedUp())
         {
             wholeObject.GetComponent<ScaleObject>().CanNotPickUpSet();

@@ -48,6 +48,7 @@ public class Winds : MonoBehaviour
             rightWind.SetActive(false);
             frontWind.SetActive(false);
             noWind.SetActive(true);
+            source.DOKill();
             source.volume = 0f;
         }
     }

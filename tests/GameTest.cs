@@ -44,6 +44,9 @@ public abstract class GameTest
         return go;
     }
 
+    /// <summary>A body at the scene's root with no parent, such as the player, at the position.</summary>
+    protected static GameObject Stray(Vector3 position) { return Obj("Player", position, typeof(Rigidbody), typeof(BoxCollider)); }
+
     /// <summary>A trigger volume at the position.</summary>
     protected static GameObject Trigger(string name, Vector3 position, params Type[] components)
     {

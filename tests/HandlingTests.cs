@@ -54,6 +54,12 @@ public class HandlingTests : GameTest
         Assert.Equal(0, so.GetSize());
         Assert.Equal(Vector3.one * 0.5f, so.transform.localScale);
         Assert.Equal("grow error", Sounds(so));
+        Host.Set(so, "onlyScaleForward", true);
+        Host.Press(KeyCode.G);
+        Host.RunFor(1f);
+        Host.Press(KeyCode.G);
+        Host.RunFor(1f);
+        Assert.Equal(new Vector3(0.5f, 1, 1), so.transform.localScale);
         rock.transform.position = Vector3.one * 50;
         manager.SetTrackPadMode(true, 1);
         Host.SetAxis("Mouse ScrollWheel", 0.1f);
@@ -75,7 +81,8 @@ public class HandlingTests : GameTest
         ScaleObject so = Scalable("Box", 1, new Vector3(3, 0.5f, 0)), rock = Scalable("Rock", 1, new Vector3(-3, 0.5f, 0));
         so.hitLayers = 1 << 8;
         rock.SetObjectStatic(true);
-        Add<PickUpObject>(so.gameObject, "size", 2f, "checkSize", 2, "needsRotLock", true);
+        Add<PickUpObject>(so.gameObject, "size", 2f, "checkSize", 2, "needsRotLock", true, "needsRotFix", true);
+        so.transform.rotation = Quaternion.Euler(0, 30, 0);
         Rigidbody body = so.GetComponent<Rigidbody>();
         Hold(so, true, 6);
         Assert.Equal(11, so.gameObject.layer);
@@ -84,6 +91,7 @@ public class HandlingTests : GameTest
         Assert.Equal(0f, circle.transform.position.x + circle.transform.position.z, 3);
         Assert.Equal(2, so.GetSize());
         Assert.Equal(RigidbodyConstraints.FreezeRotation, body.constraints);
+        Assert.InRange(Quaternion.Angle(Quaternion.Euler(-90, 30, 0), so.transform.rotation), 0f, 10f);
         float mid = so.transform.localScale.x;
         Assert.InRange(mid, 1.05f, 1.95f);
         Host.SetMouseButton(0, false);

@@ -81,7 +81,12 @@ public class ProjectClassTests : GameTest
         Host.Step(3);
         Assert.Same(sceneBall, GameObject.Find("GolfBall"));
         Assert.Same(island.transform, sceneBall.transform.parent);
+        Host.Set(layer.GetComponent<StayOnLayer>(), "parentObj", null);
+        Host.Step();
+        Assert.Same(layer.transform, sceneBall.transform.parent);
         sceneBall.transform.position = new Vector3(0, -10, 0);
+        Host.Step();
+        Assert.Same(GameObject.Find("Objects").transform, sceneBall.transform.parent);
         Host.RunFor(0.6f);
         Assert.True(sceneBall == null);
         GameObject ball = GameObject.Find("GolfBall");

@@ -102,6 +102,12 @@ public class PuzzleTestsAC : GameTest
         Host.RunFor(1);
         Assert.False(melt.isPlaying);
         Assert.Equal(x, snow.transform.localScale.x);
+        Host.Set(snow.GetComponent<Avalanche>(), "meltWithSize", true);
+        GameObject player = Stray(Vector3.zero);
+        Host.Step(2);
+        player.transform.position = Away;
+        Host.RunFor(10.5f);
+        Near(0.01f, snow.transform.localScale.x);
     }
 
     [Fact]
@@ -402,6 +408,7 @@ public class PuzzleTestsAC : GameTest
         AudioClip creak = Clip("creak"), pop = Clip("cork");
         Add<Chimney>(Trigger("Chimney", Vector3.zero), "cork", cork.gameObject, "corkPoint", point, "door", door, "smoke1", smoke1,
             "smoke2", smoke2, "pillar", pillar, "doorCreak", creak, "corkSound", pop);
+        Stray(new Vector3(0, 0.5f, 0));
         Host.Step(2);
         cork.transform.position = Vector3.zero;
         Host.Step(2);
@@ -412,6 +419,7 @@ public class PuzzleTestsAC : GameTest
         Assert.True(pillar.activeSelf && Played(cork.gameObject, creak));
         Assert.Equal(60f, door.transform.localEulerAngles.y, 1);
         Assert.Equal(0.2f, pillar.transform.localScale.x, 2);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -455,6 +463,11 @@ public class PuzzleTestsAC : GameTest
         Assert.True(pot.GetComponent<Rigidbody>().isKinematic && steam.isPlaying && Played(pot.gameObject, ok) && Played(open, boil));
         Assert.Equal(0.2f, pillar.transform.localScale.x, 2);
         Assert.Equal(0.3f, water.transform.localScale.z, 2);
+        pot.transform.position = Away;
+        Host.Step(2);
+        pot.transform.position = new Vector3(0.5f, 0, 0);
+        Host.Step(2);
+        Assert.Equal(2, open.GetComponent<AudioSource>().played.FindAll(c => c == boil).Count);
     }
 
     [Fact]

@@ -336,5 +336,8 @@ public class PuzzleTestsDH : GameTest
         Assert.True(height > 3);
         Host.RunFor(1);
         Assert.Equal(height, balloon.transform.position.y);
+        Resize(clouds, true);
+        Host.RunFor(5.5f);
+        Near(new Vector3(0, 10, 0), balloon.transform.position);
     }
 }

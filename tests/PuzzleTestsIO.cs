@@ -130,6 +130,8 @@ public class PuzzleTestsIO : GameTest
         Assert.True(mars.activeSelf && !space.activeSelf);
         Assert.Same(marsGround, ground.GetComponent<Renderer>().material);
         Assert.Equal((Color)new Color32(255, 130, 114, 255), RenderSettings.ambientLight);
+        Host.RunFor(7.5f);
+        Near(new Vector3(0, 0, 10), ship.transform.position);
     }
 
     [Fact]
@@ -163,11 +165,11 @@ public class PuzzleTestsIO : GameTest
         Assert.Equal(new Vector3(0.1f, 0.1f, 0.1f), target2.transform.localScale);
         Resize(sun, true);
         Resize(sun, true);
-        Host.RunFor(7f);
+        Host.RunFor(3f);
         Assert.True(lights.activeSelf && dust.isPlaying);
         Near(new Vector3(0, 0, -0.688f), floor.transform.localPosition);
         Resize(sun, false);
-        Host.RunFor(7f);
+        Host.RunFor(3f);
         Assert.False(lights.activeSelf);
         Near(Vector3.zero, floor.transform.localPosition);
     }
@@ -251,6 +253,7 @@ public class PuzzleTestsIO : GameTest
             Scenes.Child(modules[i].gameObject, "Body", typeof(BoxCollider)).transform.localPosition = Vector3.zero;
             Object.Destroy(modules[i].GetComponent<BoxCollider>());
         }
+        Stray(new Vector3(10, -0.9f, 0));
         Host.Step();
         Resize(modules[0], true);
         Host.Step(5);
@@ -262,6 +265,7 @@ public class PuzzleTestsIO : GameTest
         Resize(modules[1], true);
         Assert.True(mothership.activeSelf && waves.isPlaying);
         Assert.Single(sattelite.GetComponent<AudioSource>().played, radarSound);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

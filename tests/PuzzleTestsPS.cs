@@ -271,7 +271,7 @@ public class PuzzleTestsPS : GameTest
         Resize(clouds, true);
         Assert.True(dust.activeSelf && !little.activeSelf);
         Assert.True(storm.transform.localScale.x < 1f);
-        Host.RunFor(25);
+        Host.RunFor(19.5f);
         Assert.True(storm == null);
     }
 
@@ -284,6 +284,7 @@ public class PuzzleTestsPS : GameTest
         Add<ScarabCones>(point, "lid", lid, "correctSound", correct);
         ScaleObject cone = Scalable("ScarabCone", 1, X(4));
         Obj("Tip", typeof(BoxCollider)).transform.SetParent(cone.transform, false);
+        Stray(new Vector3(0, 0.9f, 0));
         Host.Step(2);
         cone.transform.position = new Vector3(0.8f, 0, 0);
         Host.Step(3);
@@ -295,6 +296,7 @@ public class PuzzleTestsPS : GameTest
         cone.transform.position = X(6);
         Host.RunFor(1.1f);
         Assert.Equal(0f, lid.transform.localPosition.z, 2);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -405,6 +407,7 @@ public class PuzzleTestsPS : GameTest
         pillar.SetActive(false);
         ParticleSystem magic = Particles("Magic");
         AudioClip correct = Clip("correct"), close = Clip("close"), spell = Clip("magic");
+        Stray(new Vector3(0, 0.9f, 0));
         Add<ShoeChest>(chest, "shoe1", shoe1, "shoe2", shoe2, "pillar", pillar, "campfire", fire, "openChest", open, "closedChest", closed,
             "shoePoint", point, "correctSound", correct, "closeChestSound", close, "magicSound", spell, "magicParticle", magic);
         Host.Step(2);

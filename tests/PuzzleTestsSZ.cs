@@ -32,12 +32,14 @@ public class PuzzleTestsSZ : GameTest
         Child("Ray", shrinker, typeof(BoxCollider)).GetComponent<BoxCollider>().isTrigger = true;
         AudioClip error = Clip("error");
         Add<ShrinkOnTrigger>(giant.gameObject, "objects", new List<GameObject> { shrinker }, "errorSound", error);
+        Trigger("Zone", new Vector3(5, 0.9f, 0));
         Host.Step(2);
         giant.transform.position = Vector3.zero;
         Host.RunFor(0.5f);
         Assert.Equal(0, giant.GetSize());
         Assert.Equal(0.5f, giant.transform.localScale.x, 3);
         Assert.True(Played(giant.gameObject, error));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -408,6 +410,7 @@ public class PuzzleTestsSZ : GameTest
         cushion.transform.position = new Vector3(0.4f, 0, 0);
         Host.Step(3);
         Assert.Equal(Vector3.zero, cushion.transform.position);
+        Stray(new Vector3(0, -0.9f, 0));
         weight.transform.position = new Vector3(0, 0.5f, 0);
         Host.Step(3);
         Assert.True(Played(weight.gameObject, hornSound) && hayBlown.isPlaying && hay.activeSelf);
@@ -417,6 +420,7 @@ public class PuzzleTestsSZ : GameTest
         Assert.Equal(3f, hay.transform.localScale.x, 3);
         Assert.True(Played(weight.gameObject, bounce));
         Assert.True(weight.GetComponent<Rigidbody>().velocity.y > 0);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
