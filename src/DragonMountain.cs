@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class DragonMountain : MonoBehaviour
 {
-    private int neededAmount;
+    private int amount;
 
     private bool activated;
     
     void Update()
     {
         // Exactly one PlusAmount is needed; activated stops the tween being restarted every frame.
-        if (neededAmount == 1 && !activated)
+        if (amount == 1 && !activated)
         {
             gameObject.transform.DOLocalMoveZ(-1.171f, 2);
             activated = true;
@@ -22,6 +22,6 @@ public class DragonMountain : MonoBehaviour
 
     public void PlusAmount()
     {
-        neededAmount++;
+        amount++;
     }
 }

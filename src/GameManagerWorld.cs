@@ -100,7 +100,7 @@ public class GameManagerWorld : MonoBehaviour
     
     public bool goingForAch;
 
-    SteamAchievements manager;
+    SteamAchievements achievements;
 
     string seasonalName;
 
@@ -122,7 +122,7 @@ public class GameManagerWorld : MonoBehaviour
         // Raises DOTween's pool limits to 2000 tweeners and 50000 sequences so that busy scenes do
         // not run into the default capacity.
         DOTween.SetTweensCapacity(2000, 50000);
-        manager = gameObject.GetComponent<SteamAchievements>();
+        achievements = gameObject.GetComponent<SteamAchievements>();
 
         
 
@@ -747,7 +747,7 @@ public class GameManagerWorld : MonoBehaviour
         // achieveHunting stops both the countdown and any further award.
         if (achieveHunting && achTimer >= 0f && goingForAch && completedLevelCounter >= 66)
         {
-            manager.Ach7();
+            achievements.Ach7();
             achieveHunting = false;
         }
 

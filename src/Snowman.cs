@@ -34,10 +34,10 @@ public class Snowman : MonoBehaviour {
         if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<Snowman>().GetSecondForm().activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 2 && complete == false) {
             Destroy(col.gameObject);
             source.PlayOneShot(snowballHit, 0.7f);
-            GameObject Snowman = Instantiate(snowmanBig, this.transform.position, this.transform.rotation);
+            GameObject spawnedSnowman = Instantiate(snowmanBig, this.transform.position, this.transform.rotation);
             // Shakes rotation for 0.3 s, up to 10 degrees around Y, with vibrato 10 and randomness
             // 90.
-            Snowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
+            spawnedSnowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
             Destroy(this.gameObject);
             // Destroy takes effect at the end of the frame. complete blocks further merges from
             // other trigger calls until then.
@@ -45,22 +45,22 @@ public class Snowman : MonoBehaviour {
         } else if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<Snowman>().GetSecondForm().activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && complete == false) {
             Destroy(col.gameObject);
             source.PlayOneShot(snowballHit, 0.7f);
-            GameObject Snowman = Instantiate(snowmanMed, this.transform.position, this.transform.rotation);
-            Snowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
+            GameObject spawnedSnowman = Instantiate(snowmanMed, this.transform.position, this.transform.rotation);
+            spawnedSnowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
             Destroy(this.gameObject);
             complete = true;
         } else if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && secondForm.activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 2 && complete == false) {
             Destroy(col.gameObject);
             source.PlayOneShot(snowballHit, 0.7f);
-            GameObject Snowman = Instantiate(snowmanBig, this.transform.position, this.transform.rotation);
-            Snowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
+            GameObject spawnedSnowman = Instantiate(snowmanBig, this.transform.position, this.transform.rotation);
+            spawnedSnowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
             Destroy(this.gameObject);
             complete = true;
         } else if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && secondForm.activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && complete == false) {
             Destroy(col.gameObject);
             source.PlayOneShot(snowballHit, 0.7f);
-            GameObject Snowman = Instantiate(snowmanMed, this.transform.position, this.transform.rotation);
-            Snowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
+            GameObject spawnedSnowman = Instantiate(snowmanMed, this.transform.position, this.transform.rotation);
+            spawnedSnowman.transform.DOShakeRotation(0.3f, new Vector3(0, 10), 10, 90f);
             Destroy(this.gameObject);
             complete = true;
         } else if (col.gameObject.transform.parent.transform.parent.gameObject.tag == "Snowball" && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && col.gameObject.transform.parent.transform.parent.gameObject.GetComponent<Snowman>().GetFirstForm().activeInHierarchy && firstForm.activeInHierarchy && this.gameObject.GetComponent<ScaleObject>().GetSize() == 2 && ball1 == false) {

@@ -26,9 +26,9 @@ public class TwoObjectInteraction : MonoBehaviour {
     [SerializeField] private bool scaleNonScaleObj;
     [Header("Tween values")]
     private GameObject gObject;
-    private bool one;
-    private bool two;
-    private bool three;
+    private bool passedSize0;
+    private bool passedSize1;
+    private bool passedSize2;
     private bool cantInteract;
     [SerializeField] private float animationDuration = 0.4f;
 
@@ -66,23 +66,23 @@ public class TwoObjectInteraction : MonoBehaviour {
                 }
             } else if (reversed == true) {
                 // Reversed mode inverts the mapping, so size 0 makes otherObject big and size 2
-                // makes it small. The flags one, two and three record the size last passed on, so
-                // each DoScale call runs once per change rather than every step.
-                if (thisSObject.GetSize() == 0 && one == false) {
+                // makes it small. The flags passedSize0, passedSize1 and passedSize2 record the size
+                // last passed on, so each DoScale call runs once per change rather than every step.
+                if (thisSObject.GetSize() == 0 && passedSize0 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleBig();
-                    three = false;
-                    two = false;
-                    one = true;
-                } else if (thisSObject.GetSize() == 1 && two == false) {
+                    passedSize2 = false;
+                    passedSize1 = false;
+                    passedSize0 = true;
+                } else if (thisSObject.GetSize() == 1 && passedSize1 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleNormal();
-                    three = false;
-                    one = false;
-                    two = true;
-                } else if (thisSObject.GetSize() == 2 && three == false) {
+                    passedSize2 = false;
+                    passedSize0 = false;
+                    passedSize1 = true;
+                } else if (thisSObject.GetSize() == 2 && passedSize2 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleSmall();
-                    two = false;
-                    one = false;
-                    three = true;
+                    passedSize1 = false;
+                    passedSize0 = false;
+                    passedSize2 = true;
                 }
             } else if (scaleNonScaleObj == true) {
                 if (thisSObject.GetSize() == 0) {
@@ -93,21 +93,21 @@ public class TwoObjectInteraction : MonoBehaviour {
                     otherObject.transform.DOScale(new Vector3(objectBigSize, objectBigSize, objectBigSize), animationDuration).SetEase(Ease.OutBack);
                 }
             } else if (otherObject.activeInHierarchy == true) {
-                if (thisSObject.GetSize() == 0 && one == false) {
+                if (thisSObject.GetSize() == 0 && passedSize0 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleSmall();
-                    three = false;
-                    two = false;
-                    one = true;
-                } else if (thisSObject.GetSize() == 1 && two == false) {
+                    passedSize2 = false;
+                    passedSize1 = false;
+                    passedSize0 = true;
+                } else if (thisSObject.GetSize() == 1 && passedSize1 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleNormal();
-                    three = false;
-                    one = false;
-                    two = true;
-                } else if (thisSObject.GetSize() == 2 && three == false) {
+                    passedSize2 = false;
+                    passedSize0 = false;
+                    passedSize1 = true;
+                } else if (thisSObject.GetSize() == 2 && passedSize2 == false) {
                     otherObject.GetComponent<ScaleObject>().DoScaleBig();
-                    two = false;
-                    one = false;
-                    three = true;
+                    passedSize1 = false;
+                    passedSize0 = false;
+                    passedSize2 = true;
                 }
             }
         }

@@ -34,7 +34,7 @@ public class Vulcano : MonoBehaviour
     Animator anim;
 
     bool activated;
-    bool pillar;
+    bool pillarSpawned;
 
     void Start()
     {
@@ -127,12 +127,12 @@ public class Vulcano : MonoBehaviour
     /// </summary>
     public void ActivatePillar()
     {
-        if (!pillar)
+        if (!pillarSpawned)
         {
             volcanoPillar.SetActive(true);
             volcanoPillar.transform.DOScale(new Vector3(0.4f, 0.4f, 0.4f), 0.5f);
             volcanoPillar.GetComponent<Rigidbody>().AddForce(new Vector3(-5000, 20000, 0));
-            pillar = true;
+            pillarSpawned = true;
         }
     }
 
