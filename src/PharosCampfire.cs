@@ -7,13 +7,13 @@ using DG.Tweening;
 /// </summary>
 public class PharosCampfire : MonoBehaviour
 {
-    [SerializeField] private GameObject moon; //PharosCampfire.cs
-    [SerializeField] private GameObject sun; //PharosCampfire.cs
+    [SerializeField] private GameObject moon;
+    [SerializeField] private GameObject sun;
     [SerializeField] private GameObject dayLight;
     [SerializeField] private GameObject nightLight;
     [SerializeField] private GameObject duskLight;
-    [SerializeField] private GameObject lighthouse; //PharosCampfire.cs
-    [SerializeField] private GameObject lighthouseWalls; //PharosCampfire.cs
+    [SerializeField] private GameObject lighthouse;
+    [SerializeField] private GameObject lighthouseWalls;
     [SerializeField] private AudioClip normal;
     [SerializeField] private AudioClip winter;
     [SerializeField] private GameObject winterParticles;

@@ -390,7 +390,7 @@ public class SaveGame : MonoBehaviour
     /// </summary>
     public void ResetScene()
     {
-        manager.GetComponent<GameManagerWorld>().ResetComplete();
+        manager.ResetComplete();
         introTextStart = false;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }

@@ -352,7 +352,7 @@ public class ScaleObject : MonoBehaviour
                         scaleTimer = 0.4f;
                         size = 2;
                     }
-                    else if (Input.GetAxis("Mouse ScrollWheel") < 0f && size == 2 && !pickedUp && manager.GetActiveObject() == this.gameObject && !manager.HasPickedUp() && scaleTimer <= 0 && scaleTimer <= 0)
+                    else if (Input.GetAxis("Mouse ScrollWheel") < 0f && size == 2 && !pickedUp && manager.GetActiveObject() == this.gameObject && !manager.HasPickedUp() && scaleTimer <= 0)
                     {
                         source.PlayOneShot(shrinkSound, 0.7f);
 

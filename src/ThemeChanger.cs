@@ -45,6 +45,6 @@ public class ThemeChanger : MonoBehaviour
             lit.SetActive(false);
         }
 
-        RenderSettings.ambientLight = new Color32(value1, value2, value3, value4); ;
+        RenderSettings.ambientLight = new Color32(value1, value2, value3, value4);
     }
 }

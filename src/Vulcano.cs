@@ -60,7 +60,7 @@ public class Vulcano : MonoBehaviour
     {
         // Assumes the entering collider has a parent; the cork's trigger collider sits on a child
         // of the cork root.
-        if((col.gameObject.transform.parent).gameObject == cork)
+        if(col.gameObject.transform.parent.gameObject == cork)
         {
             // Only the largest cork size seals the vent; smaller corks fall through without
             // effect.
@@ -74,11 +74,11 @@ public class Vulcano : MonoBehaviour
                     // The model collider is disabled so it stops fighting the kinematic cork held
                     // at the vent.
                     corkModel.GetComponent<Collider>().enabled = false;
-                    corkInside = (col.gameObject.transform.parent).gameObject;
+                    corkInside = col.gameObject.transform.parent.gameObject;
                     smoke.SetActive(false);
-                    (col.gameObject.transform.parent).gameObject.GetComponent<Rigidbody>().isKinematic = true;
-                    (col.gameObject.transform.parent).gameObject.GetComponent<ScaleObject>().cantScaleSet();
-                    (col.gameObject.transform.parent).gameObject.GetComponent<ScaleObject>().CantSelectSet();
+                    col.gameObject.transform.parent.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+                    col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().cantScaleSet();
+                    col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().CantSelectSet();
                     eruption = true;
                 }
             }
